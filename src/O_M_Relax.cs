@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class O_M_Relax : MonoBehaviour
+{
+	
+	public O_M_Relax()
+	{
+	}
+	
+	private void Start()
+	{
+		base.transform.localPosition = new Vector3(0f, 0f, 0f);
+		this.AllText();
+	}
+	
+	private void Update()
+	{
+		if (Input.GetMouseButtonDown(0))
+		{
+			O_M_LevelResult.GoNext(O_Menu.M_Relax);
+		}
+	}
+	
+	private void AllText()
+	{
+		Utilites.SetText("textClickAnywhere", base.gameObject, "textClickAnywhere", null);
+	}
+}

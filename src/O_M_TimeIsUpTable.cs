@@ -1,0 +1,156 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class O_M_TimeIsUpTable : MonoBehaviour
+{
+	
+	public O_M_TimeIsUpTable()
+	{
+	}
+	
+	private void Start()
+	{
+		base.transform.localPosition = new Vector3(0f, 0f, 0f);
+		Utilites.SetAnimDiam(base.gameObject);
+		this.AllText();
+		this.bClose = UMenu.SetButton(base.gameObject, string.Empty, "bClose");
+		for (int i = 1; i <= 3; i++)
+		{
+			O_M_TimeIsUpTable.princess[i] = base.gameObject.transform.Find(this.menuChildName + "Princ0" + i).gameObject;
+		}
+		O_M_TimeIsUpTable.artifactPivot1 = base.gameObject.transform.Find("artifactPivot1").gameObject;
+		O_M_TimeIsUpTable.artifactPivot2 = base.gameObject.transform.Find("artifactPivot1/artifactPivot2").gameObject;
+		this.coin = O_Level.C_FieldObject(0, 0, 3, 101);
+		this.coin.transform.parent = base.gameObject.transform;
+		this.coin.transform.localPosition = new Vector3(0f, 1.05f, 0f);
+		this.coin.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
+	}
+	
+	private void Update()
+	{
+		UMenu.ButtonLight(this.bClose, 1);
+		if (O_Cursor.globalClickedObject)
+		{
+			this.O_Clicked(O_Cursor.globalClickedObject.name);
+		}
+		this.FX();
+	}
+	
+	private void O_Clicked(string name)
+	{
+		if (name == "bClose")
+		{
+			O_Level.timeCr = Time.time;
+			Create.ScreenChange();
+			Delete.Level();
+			O_Menu.menuLevel2 = 0;
+			O_Menu.menu.SendMessage("MenuLevel", 100);
+			switch (O_Gameplay.gameMode)
+			{
+			case "Adventure":
+				Player.adventureAmountCouns += 10;
+				break;
+			case "Arcade":
+				Player.arcadeAmountCouns += 10;
+				break;
+			}
+			O_Cursor.globalClickedObject = null;
+		}
+	}
+	
+	private void FX()
+	{
+		if (Time.time - this.cadrTime > 0.04f)
+		{
+			this.cadrTime = Time.time;
+			this.cadr++;
+			if (this.cadr > 31)
+			{
+				this.cadr = 0;
+			}
+			Utilites.SetTextureCadr(this.coin, this.cadr + 1 + 32, true);
+		}
+		this.artRollD = 6f * Mathf.Sin(Time.time * 2.2f);
+		this.artRoll = Utilites.CurveValue(this.artRoll, this.artRollD, 2f);
+		this.coin.transform.localEulerAngles = new Vector3(0f, 0f, this.artRoll);
+		this.artScale = (1.1f - Mathf.Cos(Time.time * 1.8f) / 12f) * 0.74f;
+		this.coin.transform.localScale = new Vector3(this.artScale, this.artScale, this.artScale);
+		this.artYD = 1.1f - Mathf.Cos(Time.time * 1.8f) / 4f;
+		O_M_TimeIsUpTable.artifactPivot2.transform.localPosition = new Vector3(0f, this.artYD * 0.24f, 0f);
+		O_M_TimeIsUpTable.artifactPivot1.transform.Rotate(0f, 0f, 300f * Time.deltaTime);
+		O_M_TimeIsUpTable.artifactPivot1.transform.localScale = new Vector3(1f, 1f, 1f);
+	}
+	
+	public static void U_M_TimeIsUpTable()
+	{
+		int num;
+		switch (BG.episode)
+		{
+		case 1:
+			num = 1;
+			break;
+		case 2:
+			num = 2;
+			break;
+		case 3:
+			num = 3;
+			break;
+		default:
+			num = 1;
+			break;
+		}
+		for (int i = 1; i <= 3; i++)
+		{
+			if (i == num)
+			{
+				Utilites.HS_Diam(O_M_TimeIsUpTable.princess[i], true);
+				O_M_TimeIsUpTable.princess[i].renderer.material.color = new Color(1f, 1f, 1f, 1f);
+			}
+			else
+			{
+				Utilites.HS_Diam(O_M_TimeIsUpTable.princess[i], false);
+				O_M_TimeIsUpTable.princess[i].renderer.material.color = new Color(1f, 1f, 1f, 0f);
+			}
+		}
+	}
+	
+	private void AllText()
+	{
+		Utilites.SetText("bClose", base.gameObject, "buttonTryAgain", null);
+		Utilites.SetText("textTimeIsOver", base.gameObject, "textTimeIsOver", null);
+	}
+	
+	public const string bCloseName = "bClose";
+	
+	public GameObject bClose;
+	
+	public GameObject text;
+	
+	public GameObject coin;
+	
+	private string clickedName;
+	
+	public static GameObject artifactPivot1;
+	
+	public static GameObject artifactPivot2;
+	
+	private float cadrTime;
+	
+	private int cadr;
+	
+	private float artRollD;
+	
+	private float artRoll;
+	
+	private float artScale;
+	
+	private float artYD;
+	
+	private static Dictionary<string, int> cr;
+	
+	private static Dictionary<string, int> cs;
+
+	private string menuChildName = "M_TimeIsUpTable/";
+
+	public static GameObject[] princess = new GameObject[4];
+}
