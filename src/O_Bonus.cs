@@ -129,9 +129,9 @@ public class O_Bonus : MonoBehaviour {
 		} 
 	}
 	void FoundCell(){
-		bool cellO_O = O_Piece.WhatCell(ix, iy + 1);
-		bool cellOO_ = O_Piece.WhatCell(ix + 1, iy + 1);
-		bool cellO__ = O_Piece.WhatCell(ix - 1, iy + 1);
+		bool cellO_O = WhatCell(ix, iy + 1);
+		bool cellOO_ = WhatCell(ix + 1, iy + 1);
+		bool cellO__ = WhatCell(ix - 1, iy + 1);
 		if (O_Gameplay.itsEditor == 0 && permitMoving == 1) {
 			if (Time.time - O_Level.pieceBlastActivated > 0.2 && Time.time - O_Level.bonusActivatedTime > 0.5) {
 				if (cellO_O) {

@@ -145,7 +145,7 @@ public class O_LevelHO : MonoBehaviour
      levelBeh = 0;
      blackHoleNeed = false;
      
-     int tempInt = (int)Mathf.Ceil(O_Gameplay.currentLevel / 2);
+     int tempInt = (int)Mathf.Ceil(O_Gameplay.currentLevel / 2f);
 
      levelTask = (string)text.tips["TaskLevel"+tempInt];
 

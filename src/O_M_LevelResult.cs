@@ -191,9 +191,9 @@ Utilites.U_Text(textSeason, tempText);
 float levelForText=0;
 
 switch(O_Gameplay.gameMode){
-case "Adventure":levelForText=O_Level.curLevel-(BG.episode-1)*10;break;
-case "Arcade":levelForText=O_Level.curLevel-(BG.episode-1)*20;break;
-case "TrophyWay":levelForText=O_Level.curLevel-(BG.episode-1)*20;break;
+case "Adventure":levelForText=O_Gameplay.currentLevel-(BG.episode-1)*10;break;
+case "Arcade":levelForText=O_Gameplay.currentLevel-(BG.episode-1)*20;break;
+case "TrophyWay":levelForText=O_Gameplay.currentLevel-(BG.episode-1)*20;break;
 }
 Utilites.U_Text(textLevel, (string)text.tips["textEpisode"]+BG.episode+"-"+levelForText);
 

@@ -103,7 +103,7 @@ public class UMenu : MonoBehaviour
         return gO;
     }
 
-    public static void ButtonLight(GameObject button, int tip)
+    public static void ButtonLight(GameObject button, int tip = 0)
     {
         Transform buttonscale = button.transform;
         buttonscale.localScale = new Vector3(1, 1, 1);

@@ -1,0 +1,4 @@
+public class Stat
+{
+	public static bool isLog = true;
+}
