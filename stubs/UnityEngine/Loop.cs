@@ -61,7 +61,8 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in behaviours) if (mb.started && Running(mb)) Call(mb, "Update");
 			foreach (MonoBehaviour mb in behaviours) if (Running(mb)) StepCoroutines(mb, false);
 			GUILayout.labels.Clear();
-			foreach (MonoBehaviour mb in behaviours) if (mb.started && Running(mb)) Call(mb, "OnGUI");
+			// a full-screen window without focus is hidden: nothing is drawn
+			if (focused || !Screen.fullScreen) foreach (MonoBehaviour mb in behaviours) if (mb.started && Running(mb)) Call(mb, "OnGUI");
 			foreach (MonoBehaviour mb in behaviours) if (Running(mb)) StepCoroutines(mb, true);
 			foreach (var d in destroyQueue.ToArray())
 				if (d.Value <= Time.time + 1e-4f) { destroyQueue.Remove(d); Object.DestroyImmediate(d.Key); }
@@ -92,13 +93,15 @@ namespace UnityEngine
 			pendingScenes.Clear();
 			Time.time = 0f;
 			frameCount = 0;
+			focused = true;
 			Resources.Clear();
 			Input.EndFrame();
 			Input.pointerObject = null;
 			Application.Restart();
 		}
 
-		public static void Focus(bool state) { Send("OnApplicationFocus", state); }
+		static bool focused = true;
+		public static void Focus(bool state) { focused = state; Send("OnApplicationFocus", state); }
 		internal static void Send(string message, object arg)
 		{
 			foreach (MonoBehaviour mb in Behaviours())
