@@ -33,6 +33,7 @@ public class O_M_Options : MonoBehaviour
 			break;
 		case bWindowModeName:
 			O_Menu.buttonPressed = true;
+			O_Menu.fullScreen = !Screen.fullScreen;
 			O_Cursor.globalClickedObject = null;
 			break;
 		case bCloseName:
