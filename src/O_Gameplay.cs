@@ -22,6 +22,7 @@ public class O_Gameplay : MonoBehaviour {
 
 	const int levelsInEpisode = 10;
 	const int adventureEpisodes = 7;
+	static bool won;
 
 	void Awake() {
 		editor = transform.Find("Editor").gameObject;
@@ -32,17 +33,19 @@ public class O_Gameplay : MonoBehaviour {
 		if (endLevel && O_Menu.menuLevel == 100 && O_Menu.menuLevel2 == 100) {
 			playerScore += playerScoreTemp;
 			playerScoreTemp = 0;
+			won = true;
 			endAdventure = gameMode == "Adventure" && currentLevel == levelsInEpisode * adventureEpisodes;
 			Player.GameplayToPlayer();
 			O_Menu.menu.SendMessage("MenuLevel", 94);
 		}
 	}
 
-	// The level built after a won one (endLevel still set) is the next.
+	// Once after a won level (the adventure's screen or the next level built): the next level.
 	public static void NextLevel() {
-		if (endLevel && !endAdventure) {
+		if (won && !endAdventure) {
 			currentLevel++;
 			currentEpisode = (currentLevel - 1) / levelsInEpisode + 1;
 		}
+		won = false;
 	}
 }

@@ -28,6 +28,8 @@ public class O_HO : MonoBehaviour {
 			O_LevelHO.LookForHOFlower(x, y);
 			Create.Sparks(gameObject, 0);
 			O_Audio.soundSource.PlayOneShot(O_Audio.FX_Coin);
+			Destroy(renderer.material.mainTexture);
+			Destroy(renderer.material);
 			Destroy(gameObject);
 		}
 	}

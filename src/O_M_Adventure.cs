@@ -33,9 +33,10 @@ public class O_M_Adventure : MonoBehaviour
 		}
 	}
 
-	//----- the player's episode and level (ten levels an episode); back from a level, its progress first
+	//----- the player's episode and level (ten levels an episode); back from a won level, the next one first
 	public static void U_M_Adventure()
 	{
+		O_Gameplay.NextLevel();
 		if (O_Menu.menuLevel > 80)
 			Player.GameplayToPlayer();
 		int episode = Player.adventureCurrentEpisode;
