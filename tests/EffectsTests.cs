@@ -175,7 +175,7 @@ public class EffectsTests
 	{
 		Game.ToMenu();
 		GameObject menu = GameObject.Find("/_Menu/M_Menu");
-		GameObject left = Under("/_Menu/M_Menu", "diamL1"), right = Under("/_Menu/M_Menu/borderQuit", "diamR2");
+		GameObject left = Under("/_Menu/M_Menu", "diamL1"), right = Under("/_Menu/M_Menu/M_Menu/borderQuit", "diamR2");
 		Utilites.SetAnimDiam(menu);
 		Create.Blast(left, 0);
 		GameObject blast = GameObject.Find("/_Menu/M_Menu/Blast(Clone)"), hint = Popup(res.butterflyHint);

@@ -10,9 +10,9 @@ public class StartupTests
 		string data = Game.NewData();
 		Game.WriteConfig(data, "EN", false);
 		Game.Start(data);
-		GameObject back = GameObject.Find("/_Loading/M_Loading/Back");
 
 		Game.Until(() => CallNativeCode.indicatorShown);
+		GameObject back = GameObject.Find("/_Loading/M_Loading/Back");
 		var picture = (Texture2D)back.renderer.sharedMaterial.mainTexture;
 		Assert.Equal(File.ReadAllBytes(Path.Combine(Game.Assets, "Language/EN/Loading.jpg")), picture.imageBytes);
 		Assert.False(Screen.fullScreen);

@@ -29,14 +29,14 @@ public static class GameHost
 		Loop.executionOrder["res"] = -100;
 		Loop.executionOrder["O_Menu"] = 100;
 
-		Loop.RegisterScene("_Loading", () => Root("_Loading", "O_M_Loading"));
-		Loop.RegisterScene("_Intro", () =>
+		Scene("_Loading", () => Root("_Loading", "O_M_Loading"));
+		Scene("_Intro", () =>
 		{
 			GameObject intro = Root("_Intro", "O_M_Intro");
 			Child(intro, "camera", "Camera", "AudioListener", "FrostEffect");
 			Child(intro, "Cursor", "O_Cursor");
 		});
-		Loop.RegisterScene("_Gameplay", () =>
+		Scene("_Gameplay", () =>
 		{
 			GameObject menu = Root("_Menu", "O_Menu");
 			Child(menu, "Camera2d", "Camera", "FrostEffect");
@@ -54,9 +54,13 @@ public static class GameHost
 
 	public static void Start() { Loop.LoadScene("_Loading"); }
 
+	static void Scene(string name, Action build)
+	{
+		Loop.RegisterScene(name, () => { Console.WriteLine("scene " + name); build(); });
+	}
+
 	static GameObject Root(string name, params string[] components)
 	{
-		if (name.StartsWith("_")) Console.WriteLine("scene object " + name);
 		var go = new GameObject(name);
 		foreach (string c in components)
 		{

@@ -58,8 +58,9 @@ namespace UnityEngine
 			GameObject root = Loop.roots.FirstOrDefault(r => !r.destroyed && r.name == rootName);
 			if (root == null && !path.StartsWith("/") && slash < 0)
 				return Loop.SceneObjects().FirstOrDefault(g => g.name == path);
-			if (root == null) return null;
-			return slash < 0 ? root : root.transform.Find(trimmed.Substring(slash + 1)).gameObject;
+			if (root == null || slash < 0) return root;
+			Transform found = root.transform.Lookup(trimmed.Substring(slash + 1), false);
+			return found == null ? null : found.gameObject;
 		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -132,7 +133,6 @@ namespace UnityEngine
 			foreach (var pair in map)
 				if (pair.Key is Component src) ((Component)pair.Value).CopyFrom(src, map);
 			copy.name = original.name + "(Clone)";
-			copy.transform.localPosition = original.transform.localPosition;
 			if (copy.active) Loop.AwakeAll(copy);
 			return copy;
 		}

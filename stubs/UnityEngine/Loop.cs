@@ -86,9 +86,10 @@ namespace UnityEngine
 		// Forget everything: the scene, time, input and the engine's stores (for a fresh start).
 		public static void Reset()
 		{
-			foreach (GameObject root in roots.ToArray()) root.DestroyNow();
-			Object.live.RemoveWhere(o => !(o is GameObject || o is Component));
+			foreach (Object o in Object.live.ToArray()) o.DestroyNow();
+			Object.live.Clear();
 			roots.Clear();
+			Random.seed = 1;
 			destroyQueue.Clear();
 			pendingScenes.Clear();
 			Time.time = 0f;

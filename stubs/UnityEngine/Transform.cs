@@ -34,7 +34,9 @@ namespace UnityEngine
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
 
-		public Transform Find(string path)
+		public Transform Find(string path) { return Lookup(path, true); }
+		// Along the path; what isn't there is made as a blank placeholder, or not found.
+		internal Transform Lookup(string path, bool make)
 		{
 			Transform t = this;
 			foreach (string part in path.Split('/'))
@@ -43,6 +45,7 @@ namespace UnityEngine
 				Transform next = t.children.Find(c => !c.destroyed && c.name == part);
 				if (next == null)
 				{
+					if (!make) return null;
 					var go = new GameObject(part);
 					go.transform.SetParentRaw(t);
 					next = go.transform;
