@@ -53,7 +53,6 @@ namespace UnityEngine
 		public void SetTexture(string prop, Texture value) { textures[prop] = value; }
 		public Texture GetTexture(string prop) { return textures.TryGetValue(prop, out Texture t) ? t : null; }
 		public void SetFloat(string prop, float value) { floats[prop] = value; }
-		public float GetFloat(string prop) { return floats.TryGetValue(prop, out float f) ? f : 0f; }
 		public void SetTextureOffset(string prop, Vector2 value) { offsets[prop] = value; }
 		public Vector2 GetTextureOffset(string prop) { return offsets.TryGetValue(prop, out Vector2 v) ? v : new Vector2(0f, 0f); }
 	}

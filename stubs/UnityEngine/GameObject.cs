@@ -30,8 +30,6 @@ namespace UnityEngine
 			get { return activeSelf && (transform.parent == null || transform.parent.gameObject.active); }
 			set { activeSelf = value; if (value) Loop.AwakeAll(this); }
 		}
-		public bool activeInHierarchy { get { return active; } }
-		public void SetActive(bool value) { active = value; }
 		public void SetActiveRecursively(bool value)
 		{
 			SetRecursively(this, value);
@@ -46,9 +44,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
 
 		public static GameObject Find(string path)
 		{
@@ -165,9 +160,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return owner.renderer; } }
 		public Animation animation { get { return owner.animation; } }
 		public ParticleEmitter particleEmitter { get { return owner.particleEmitter; } }
-		public Camera camera { get { return owner.camera; } }
-		public AudioSource audio { get { return owner.audio; } }
-		public Collider collider { get { return owner.collider; } }
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public Component GetComponent(string type) { return owner.GetComponent(type); }
@@ -217,7 +209,6 @@ namespace UnityEngine
 			co.Step(this);
 			return co;
 		}
-		public void StopAllCoroutines() { coroutines.Clear(); }
 		public static void print(object message) { Debug.Log(message); }
 		internal override void CopyFrom(Component src, Dictionary<Object, Object> map)
 		{

@@ -102,7 +102,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
 		public static void SetInt(string key, int value) { ints[key] = value; }
 		public static int GetInt(string key) { return ints.TryGetValue(key, out int v) ? v : 0; }
-		public static bool HasKey(string key) { return ints.ContainsKey(key); }
 	}
 
 	public static class Debug
@@ -115,8 +114,6 @@ namespace UnityEngine
 			history.Add(line);
 			output.WriteLine(line);
 		}
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
 		public static void LogException(Exception ex) { Log(ex.ToString()); }
 	}
 

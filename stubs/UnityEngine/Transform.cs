@@ -29,10 +29,7 @@ namespace UnityEngine
 			else if (!gameObject.destroyed) Loop.roots.Add(gameObject);
 		}
 
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-		public Transform root { get { return parentT == null ? this : parentT.root; } }
 
 		public Transform Find(string path) { return Lookup(path, true); }
 		// Along the path; what isn't there is made as a blank placeholder, or not found.
@@ -84,11 +81,6 @@ namespace UnityEngine
 		{
 			get { return parentT == null ? localPosition : parentT.TransformPoint(localPosition); }
 			set { localPosition = parentT == null ? value : parentT.InverseTransformPoint(value); }
-		}
-		public Vector3 eulerAngles
-		{
-			get { return parentT == null ? localEulerAngles : parentT.eulerAngles + localEulerAngles; }
-			set { localEulerAngles = parentT == null ? value : value - parentT.eulerAngles; }
 		}
 
 		public void Rotate(float x, float y, float z) { localEulerAngles += new Vector3(x, y, z); }
