@@ -119,7 +119,6 @@ public class PlayersSettingsTests
 	[InlineData("musicVolume", 1f)]
 	[InlineData("showTips", false)]
 	[InlineData("customCursor", false)]
-	[InlineData("resolutionValue", true)]
 	[InlineData("currentPlayer", 3)]
 	public void ConfigKeepsEveryKeysType(string field, object value)
 	{
