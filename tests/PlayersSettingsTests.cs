@@ -63,27 +63,27 @@ public class PlayersSettingsTests
 	public void NativeCallbacksMarkTheWallpaperAndReturnToTheMainMenu()
 	{
 		string data = Game.ToMenu();
-		var native = new GameObject("CallUnityCode");
-		native.AddComponent<CallUnityCode>();
 		CallNativeCode.ShowIndicatorView();
-		native.SendMessage("_LoadWallPaperComplete", "0");
+		GameHost.Execute("native _LoadWallPaperComplete 0");
 		Assert.Contains("// Unity // Complete save!", Debug.history);
 		Assert.False(CallNativeCode.indicatorShown);
 		CallNativeCode.ShowIndicatorView();
-		native.SendMessage("_LoadWallPaperComplete", "2");
+		GameHost.Execute("native _LoadWallPaperComplete 2");
+		Assert.Contains("// Unity // Error Save!", Debug.history);
 		Assert.Equal(new[] { 0, 0, 1 }, Player.wallpaperSetV[0..3]);
 		Assert.False(CallNativeCode.indicatorShown);
 
 		GameHost.Execute("click /_Menu/M_Menu/bOptions");
 		ToLevel(5);
-		native.SendMessage("_DashBoardReturnToMainMenu", "0");
+		GameHost.Execute("native _DashBoardReturnToMainMenu 0");
 		ToLevel(1);
 
 		O_Menu.menu.SendMessage("MenuLevel", 100);
 		Game.Until(() => O_Gameplay.level != null);
 		O_Gameplay.playerScore = 640;
-		native.SendMessage("_DashBoardReturnToMainMenu", "0");
+		GameHost.Execute("native _DashBoardReturnToMainMenu 0");
 		ToLevel(1);
+		Assert.Contains("Native: FA_EndLevel Adventure 1 1", Debug.history);
 		Assert.True(O_Gameplay.level == null);
 		var player = new Hashtable();
 		PListSerializer.LoadPlistFromFile(Path.Combine(data, "Player1.plist"), player);

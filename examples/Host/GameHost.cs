@@ -47,6 +47,7 @@ public static class GameHost
 			Root("BG", "BG");
 			Root("Camera", "Camera", "AudioListener", "O_Audio");
 			Root("res", "res");
+			Root("CallUnityCode", "CallUnityCode");
 		});
 		for (int n = 1; n <= 8; n++) Resources.Register("BG/BG0" + n + "p", Root("BG0" + n + "p", "BGa"));
 		Debug.Log("Host: assets " + assets + ", data " + data);
@@ -87,7 +88,7 @@ public static class GameHost
 		}
 	}
 
-	// One input line: click PATH, key KEYCODE..., type TEXT, wait SECONDS, quit.
+	// One input line: click PATH, key KEYCODE..., type TEXT, wait SECONDS, native METHOD ARG, quit.
 	public static void Execute(string line)
 	{
 		string[] parts = line.Trim().Split(new[] { ' ' }, 2);
@@ -110,6 +111,14 @@ public static class GameHost
 				break;
 			case "wait":
 				for (int n = Mathf.RoundToInt(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture) / Loop.step); n > 0 && !Application.quitted; n--) Frame();
+				break;
+			case "native":
+				// the native layer's UnitySendMessage("CallUnityCode", METHOD, ARG)
+				string[] call = (arg + " ").Split(new[] { ' ' }, 2);
+				GameObject receiver = GameObject.Find("/CallUnityCode");
+				if (receiver) receiver.SendMessage(call[0], call[1].Trim());
+				else Console.WriteLine("no CallUnityCode object: " + line);
+				Frame();
 				break;
 			case "quit":
 				Application.Quit();
