@@ -9,8 +9,6 @@ public class Create : MonoBehaviour {
 	// the caller has run Delete.Level() first
 	public static void Level() {
 		Player.PlayerToGameplay();
-		O_Gameplay.NextLevel();
-		Player.GameplayToPlayer();
 		GameObject go = new GameObject("LevelHO");
 		go.transform.parent = GameObject.Find("/_Gameplay").transform;
 		O_LevelHO levelHO = go.AddComponent<O_LevelHO>();

@@ -22,7 +22,7 @@ public class O_Gameplay : MonoBehaviour {
 
 	const int levelsInEpisode = 10;
 	const int adventureEpisodes = 7;
-	static bool won;
+	public static bool won;
 
 	void Awake() {
 		editor = transform.Find("Editor").gameObject;
@@ -40,12 +40,9 @@ public class O_Gameplay : MonoBehaviour {
 		}
 	}
 
-	// Once after a won level (the adventure's screen or the next level built): the next level.
-	public static void NextLevel() {
-		if (won && !endAdventure) {
-			currentLevel++;
-			currentEpisode = (currentLevel - 1) / levelsInEpisode + 1;
-		}
-		won = false;
+	// The level the player goes on with: after a won level, the next one (the player's place; the level
+	// played stays in currentLevel until the next one is built).
+	public static int NextLevel() {
+		return won && !endAdventure ? currentLevel + 1 : currentLevel;
 	}
 }

@@ -33,10 +33,9 @@ public class O_M_Adventure : MonoBehaviour
 		}
 	}
 
-	//----- the player's episode and level (ten levels an episode); back from a won level, the next one first
+	//----- the player's episode and level (ten levels an episode); back from a won level, the next one
 	public static void U_M_Adventure()
 	{
-		O_Gameplay.NextLevel();
 		if (O_Menu.menuLevel > 80)
 			Player.GameplayToPlayer();
 		int episode = Player.adventureCurrentEpisode;

@@ -14,12 +14,13 @@ public class O_M_Console : MonoBehaviour {
 	static GameObject dagger, torch, magicStick;
 
 	void Update() {
-		// timeLevel is 0 until the level's file has been read
-		if (O_Menu.menuLevel != 100 || timeLevel == 0) return;
+		// timeLevel is 0 until the level's file has been read; a level without a file has no time (the level freezes it)
+		if (O_Menu.menuLevel != 100 || timeLevel == 0 && !O_Gameplay.timeFreeze) return;
 		if (!O_Gameplay.timeFreeze) {
 			timeGameplay += Time.deltaTime;
+			O_M_LevelResult.timeSpent += Time.deltaTime;
 		}
-		scaleTimeBar = 1 - timeGameplay / timeLevel;
+		scaleTimeBar = timeLevel == 0 ? 0 : 1 - timeGameplay / timeLevel;
 		U_M_Console();
 		if (scaleTimeBar <= 0 && !O_Gameplay.timeFreeze && !O_Gameplay.endLevel) {
 			O_Menu.menu.SendMessage("MenuLevel", 97);
@@ -31,6 +32,7 @@ public class O_M_Console : MonoBehaviour {
 		Utilites.U_Text(textCoins, string.Empty + O_Gameplay.amountCouns);
 		Utilites.U_Text(textTask, O_LevelHO.levelTask);
 		timeBar.transform.localScale = new Vector3(Utilites.FixValue(scaleTimeBar, 0, 1), 1, 1);
+		D_CursorMagicDevices();
 	}
 
 	public static void D_CursorMagicDevices() {

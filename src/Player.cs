@@ -36,19 +36,23 @@ public class Player
 		Save(n);
 	}
 
+	// the player's progress, into the gameplay too (S_Config saves the gameplay's back)
 	public static void Load(int n)
 	{
 		Fresh();
-		if (!File.Exists(PathOf(n))) return;
-		Hashtable h = new Hashtable();
-		PListSerializer.LoadPlistFromFile(PathOf(n), h);
-		adventureScore = (float)h["AdventureScore"];
-		adventureCurrentLevel = (int)h["AdventureCurrentLevel"];
-		adventureCurrentEpisode = (int)h["AdventureCurrentEpisode"];
-		adventureAmountCouns = (int)h["AdventureAmountCouns"];
-		arcadeScore = (float)h["ArcadeScore"];
-		arcadeCurrentLevel = (int)h["ArcadeCurrentLevel"];
-		arcadeAmountCouns = (int)h["ArcadeAmountCouns"];
+		if (File.Exists(PathOf(n)))
+		{
+			Hashtable h = new Hashtable();
+			PListSerializer.LoadPlistFromFile(PathOf(n), h);
+			adventureScore = (float)h["AdventureScore"];
+			adventureCurrentLevel = (int)h["AdventureCurrentLevel"];
+			adventureCurrentEpisode = (int)h["AdventureCurrentEpisode"];
+			adventureAmountCouns = (int)h["AdventureAmountCouns"];
+			arcadeScore = (float)h["ArcadeScore"];
+			arcadeCurrentLevel = (int)h["ArcadeCurrentLevel"];
+			arcadeAmountCouns = (int)h["ArcadeAmountCouns"];
+		}
+		PlayerToGameplay();
 	}
 
 	public static void Save(int n)
@@ -72,6 +76,7 @@ public class Player
 
 	public static void PlayerToGameplay()
 	{
+		O_Gameplay.won = false;
 		switch (O_Gameplay.gameMode)
 		{
 		case "Adventure":
@@ -93,13 +98,13 @@ public class Player
 		switch (O_Gameplay.gameMode)
 		{
 		case "Adventure":
-			adventureCurrentLevel = O_Gameplay.currentLevel;
-			adventureCurrentEpisode = O_Gameplay.currentEpisode;
+			adventureCurrentLevel = O_Gameplay.NextLevel();
+			adventureCurrentEpisode = (adventureCurrentLevel - 1) / 10 + 1;
 			adventureScore = O_Gameplay.playerScore;
 			adventureAmountCouns = O_Gameplay.amountCouns;
 			break;
 		case "Arcade":
-			arcadeCurrentLevel = O_Gameplay.currentLevel;
+			arcadeCurrentLevel = O_Gameplay.NextLevel();
 			arcadeScore = O_Gameplay.playerScore;
 			arcadeAmountCouns = O_Gameplay.amountCouns;
 			break;

@@ -46,6 +46,7 @@ public class LevelTests
 		GameHost.Execute("click /_Menu/M_Adventure/bPlay");
 		Game.Until(() => O_LevelHO.amountNecHO == 3);
 		Assert.Equal(Game.Text("EN", "TaskLevel1"), Game.TextOf(Find("/_Menu/M_Console/textTask")));
+		Assert.DoesNotContain(new[] { "dagger", "torch", "magicStick" }, d => Find("/_Menu/M_Console/" + d).renderer.enabled);
 		Loop.Run(2);
 		Assert.True(Find("/_Menu/M_Console/timeBar").transform.localScale.x < 1);
 
@@ -62,11 +63,13 @@ public class LevelTests
 	}
 
 	[Theory]
-	[InlineData(1, 12, "Episode 1-1")]
+	[InlineData(3, 12, "Episode 1-3")]
 	[InlineData(70, 98, "Episode 7-10")] // the adventure's last: congratulations
 	public void LevelCompleteTalliesTheResultAndDoneGoesOn(int level, int next, string played)
 	{
 		Play(level);
+		Assert.Equal(Game.Text("EN", "TaskLevel" + (level + 1) / 2), Game.TextOf(Find("/_Menu/M_Console/textTask")));
+		Loop.Run(5);
 		FindAll();
 		Game.Until(() => O_Menu.menuLevel == 94);
 		Loop.Step();
@@ -75,17 +78,20 @@ public class LevelTests
 		Game.Until(() => { totals.Add(Game.TextOf(O_M_LevelResult.textTotalScore)); return O_M_LevelResult.level == 21; });
 		Assert.Equal(92, O_Menu.menuLevel);
 		Assert.Equal(played, Game.TextOf(O_M_LevelResult.textLevel));
+		Assert.Equal("00:05", Game.TextOf(O_M_LevelResult.textTimeSpent));
 		Assert.Equal("0", Game.TextOf(O_M_LevelResult.textTimeBonus));
 		Assert.Equal("0", Game.TextOf(O_M_LevelResult.textLevelScore));
 		Assert.Equal(new[] { "", "50", "100", "150", "200", "250", "300", "350", "400", "450", "500" }, totals.Distinct());
 
 		GameHost.Execute("click /_Menu/M_LevelResult/bClose");
 		Screen(next);
+		Assert.Contains("Native: FA_EndLevel Adventure " + (level + 9) / 10 + " " + level, Debug.history);
 		if (next == 12)
 		{
-			Assert.Equal("Episode 1-2", Game.TextOf(Find("/_Menu/M_Adventure/textLevel")));
+			Assert.Equal("Episode 1-4", Game.TextOf(Find("/_Menu/M_Adventure/textLevel")));
 			GameHost.Execute("click /_Menu/M_Adventure/bPlay");
-			Game.Until(() => Rebuilt(null) && Has("HO1_Tip-84_Nec-1"));
+			Game.Until(() => Rebuilt(null) && Has("HO1_Tip-91_Nec-1"));
+			Assert.Equal(4, O_Gameplay.currentLevel);
 		}
 		else
 		{
@@ -147,7 +153,7 @@ public class LevelTests
 	[Theory]
 	[InlineData(1, 4, 3, 1, false, 200)]
 	[InlineData(3, 5, 4, 1, true, 300)]
-	[InlineData(4, 0, 0, 0, false, 0)] // no file: an empty level
+	[InlineData(71, 0, 0, 0, false, 0)] // no file: an empty level, won at once
 	public void LevelFileBuildsItsObjects(int level, int objects, int necessary, int flowers, bool blackHole, float time)
 	{
 		Play(level);
@@ -157,6 +163,7 @@ public class LevelTests
 		Assert.Equal(flowers, Level().Count(t => t.name == "HO_Flower"));
 		Assert.Equal(blackHole, Has("blackHole(Clone)"));
 		Assert.Equal(time, O_M_Console.timeLevel);
+		if (objects == 0) Game.Until(() => O_Menu.menuLevel == 94);
 	}
 
 	[Theory]

@@ -48,7 +48,6 @@ public class PlayersSettingsTests
 		Assert.Equal(Game.Text("FR", "textWelcome") + "Anna", Game.TextOf(O_M_Menu.playerNameM));
 		Assert.Equal(0.25f, O_Menu.musicVolume);
 		Assert.Equal(1, O_Menu.currentPlayer);
-		Player.PlayerToGameplay();
 		Assert.Equal(new float[] { 13, 2, 4500, 37 },
 			new float[] { O_Gameplay.currentLevel, O_Gameplay.currentEpisode, O_Gameplay.playerScore, O_Gameplay.amountCouns });
 
