@@ -23,6 +23,7 @@ public class Create : MonoBehaviour {
 		O_M_Console.timeGameplay = 0;
 		O_M_Console.scaleTimeBar = 1;
 		O_M_LevelResult.ZeroVariable();
+		O_M_Console.D_CursorMagicDevices();
 	}
 
 	public static void ShortMessage(int tip, float a, float b, float c, float d) {

@@ -32,7 +32,6 @@ public class O_M_Console : MonoBehaviour {
 		Utilites.U_Text(textCoins, string.Empty + O_Gameplay.amountCouns);
 		Utilites.U_Text(textTask, O_LevelHO.levelTask);
 		timeBar.transform.localScale = new Vector3(Utilites.FixValue(scaleTimeBar, 0, 1), 1, 1);
-		D_CursorMagicDevices();
 	}
 
 	public static void D_CursorMagicDevices() {
