@@ -182,6 +182,7 @@ public class Create : MonoBehaviour {
 
 	public static GameObject PlaneSimple() {
 		GameObject go = new GameObject("plane");
+		go.AddComponent<MeshRenderer>();
 		go.renderer.material = new Material(Shader.Find("Transparent/Diffuse"));
 		return go;
 	}

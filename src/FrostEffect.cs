@@ -73,6 +73,11 @@ public class FrostEffect : MonoBehaviour
 	{               
 	}
 
+	void OnDestroy()
+	{
+		Destroy(material);
+	}
+
 
 	// Called by camera to apply image effect
 	void OnRenderImage(RenderTexture source, RenderTexture destination)

@@ -171,7 +171,6 @@ Application.runInBackground=false;
 void OnApplicationFocus (bool state) {
 	if(O_Menu.ourPlatform!=3){
 if(O_Menu.ourPlatform==5){focus=true;}else{focus=state;}
-focus=state;
 	}
 }
 		void FocusFullScreen(){

@@ -229,14 +229,14 @@ public class O_Bonus : MonoBehaviour {
 		goTransform.Translate(petardDirection * 3f * dt, 0f, 0f);
 		CheckToOther();
 		float x = goTransform.localPosition.x;
-		if (x > 9) {
+		if (x > 9 || x < -28) {
 			Destroy(gameObject);
 		}
 	}
 	void AnimPetard(){
 		switch (tip) {
+			case 103 :
 			case 104 :
-			case 105 :
 				if(Time.time - cadrTime > 0.04f){				
 					cadrTime = Time.time;
 					cadr += 1;
@@ -254,7 +254,7 @@ public class O_Bonus : MonoBehaviour {
 		AnimPetard();
 		CheckToOther();
 		float x = goTransform.localPosition.x;
-		if (x < -28) {
+		if (x < -28 || x > 9) {
 			Destroy(gameObject);
 		}
 	}

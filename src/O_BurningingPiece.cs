@@ -20,7 +20,7 @@ public class O_BurningingPiece : MonoBehaviour {
 			case 0 : 
 			//extend
 				scale = Utilites.CurveValue3(scale, 1.5f, 1f);
-				if (scale == 1.2f) {
+				if (scale >= 1.2f) {
 					levelBehaviour = 1;
 				}
 				break;

@@ -726,8 +726,12 @@ public class O_M_Intro : MonoBehaviour
 		}
 	}
 	
+	static bool quitAsked;
 	void OnApplicationQuit()
 	{
+		// the second pass, asked by Quit() below, lets the application quit
+		if (quitAsked) return;
+		quitAsked = true;
 		Application.CancelQuit();
 		
 		var path = Application.dataPath +  "/../play.url";

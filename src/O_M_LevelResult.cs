@@ -65,7 +65,7 @@ FX();
 public static void O_Clicked(string name)
     {
 switch(name){
-case bCloseName:if(level<20){level=20;}else{GoNext(O_Menu.M_LevelResult);}O_Cursor.globalClickedObject=null;UnityEngine.Object.Destroy(artefTexture, 2);break;
+case bCloseName:if(level<20){level=20;}else{GoNext(O_Menu.M_LevelResult);UnityEngine.Object.Destroy(artefTexture, 2);}O_Cursor.globalClickedObject=null;break;
 case bRelaxName:artefact.transform.localScale=new Vector3(0, 0, 0);Delete.Level();UMenu.MenuOb(O_Menu.M_LevelResult, O_Menu.M_Relax, "Up", 93);O_Cursor.globalClickedObject=null;UnityEngine.Object.Destroy(artefTexture, 2);break;
         }
     }

@@ -303,8 +303,12 @@ public class O_M_Loading: MonoBehaviour
         text.Load();
     }
 
+    static bool quitAsked;
     void OnApplicationQuit()
     {
+        // the second pass, asked by Quit() below, lets the application quit
+        if (quitAsked) return;
+        quitAsked = true;
         Application.CancelQuit();
         if (System.IO.File.Exists(Application.dataPath + @"/../play.url") && !Application.isEditor)
         {

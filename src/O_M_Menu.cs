@@ -124,7 +124,7 @@ public class O_M_Menu : MonoBehaviour
         {
             flashTime = Time.time;
             flashTime2 = Random.Range(0.6f, 0.8f);
-            flashCount = Random.Range(0, 9);
+            flashCount = Random.Range(0, 21);
             if (flashCount == flashCountOLD)
                 flashCount++;
             flashCountOLD = flashCount;

@@ -13,7 +13,7 @@ public class O_M_Tips : MonoBehaviour
 	{
 		O_Gameplay.timeFreeze = true;
 		this.FX();
-		if (O_Menu.menuLevel != 100)
+		if (O_Menu.menuLevel != 100 && this.levelBeh < 99)
 		{
 			this.levelBeh = 99;
 		}

@@ -587,7 +587,11 @@ if (Input.GetKeyDown(KeyCode.Escape)) {
 
 } // End function HideShowMenuOb
 //---------------------------------------------------------------------------
+static bool quitAsked;
 void OnApplicationQuit () {
+ // the second pass, asked by Quit() below, lets the application quit
+ if (quitAsked) {return;}
+ quitAsked = true;
  Application.CancelQuit ();
  string url = Application.dataPath + "/../play.url";
  if (System.IO.File.Exists(url) && !Application.isEditor) {

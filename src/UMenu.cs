@@ -73,7 +73,7 @@ public class UMenu : MonoBehaviour
         foreach (Transform child in obj.transform)
         {
             childGO = child.gameObject;
-            if (childGO.renderer.enabled == false) { name = childGO.name; }
+            if (childGO.renderer && childGO.renderer.enabled == false) { name = childGO.name; }
         }
 
         foreach (Transform child in newObj.transform)

@@ -87,7 +87,11 @@ public class BonusTests
 			case "Clover": O_Bonus.Effect_Clover(at, 1, 1, 0); break;
 			case "Dagger": O_Bonus.Effect_Dagger(4, 1); break;
 			case "Wind": O_Bonus.Effect_Wind(4, 2); break;
-			case "Torch": O_Bonus.Effect_Torch(at, 1, 1); break;
+			case "Torch":
+				O_Bonus.Effect_Torch(at, 1, 1);
+				Loop.Run(0.9f); // the fire has grown and dies down
+				Assert.All(Object.FindObjectsOfType(typeof(O_BurningingPiece)), b => Assert.InRange(((O_BurningingPiece)b).transform.localScale.x, 0.4f, 1f));
+				break;
 			case "MagicStick": O_Bonus.Effect_MagicStick(3, 2); break;
 			case "Banner":
 				O_Level.calcNoMovedLaunch = true;
@@ -101,6 +105,7 @@ public class BonusTests
 		}
 		Loop.Run(3);
 		Assert.Equal(cells, Cells());
+		Game.Until(() => Object.FindObjectsOfType(typeof(O_Bonus)).Length == 0); // the wind leaves the field
 		if (used == 0) return;
 		string[] icons = { "dagger", "torch", "magicStick" };
 		Assert.Equal(0, O_Gameplay.cursorMagicDeviceTip);

@@ -56,6 +56,9 @@ public class EffectsTests
 		Game.Until(() => tip == null);
 		Loop.Step();
 		Assert.Equal(2, Tip().tip);
+		// play breaks off under the tip: it goes, and time runs again
+		GameHost.Execute("native _DashBoardReturnToMainMenu 0");
+		Game.Until(() => Tip() == null && !O_Gameplay.timeFreeze && O_Menu.menuLevel == 1);
 	}
 
 	[Theory]

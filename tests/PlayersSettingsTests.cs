@@ -38,7 +38,7 @@ public class PlayersSettingsTests
 		O_Gameplay.playerScore = 4500;
 		O_Gameplay.amountCouns = 37;
 		GameHost.Execute("key LeftAlt F4");
-		Assert.True(Application.quitted);
+		Game.Until(() => Application.quitted);
 		string url = "file:///" + data + "/Data/../play.url";
 		Assert.Contains(url, Application.openedURLs);
 		Assert.Equal(480, PlayerPrefs.GetInt("Screenmanager Resolution Height"));
@@ -54,8 +54,22 @@ public class PlayersSettingsTests
 		GameHost.Execute("click /_Menu/M_Menu/bQuit");
 		ToLevel(10);
 		GameHost.Execute("click /_Menu/M_Quit/bYes");
-		Assert.True(Application.quitted);
+		Game.Until(() => Application.quitted);
 		Assert.Contains(url, Application.openedURLs);
+	}
+
+	[Theory]
+	[InlineData("/_Loading")]
+	[InlineData("/_Intro/bClose")]
+	public void ClosingTheWindowOnTheLoadingScreenOrTheIntroQuits(string shown)
+	{
+		string data = Game.NewData();
+		File.WriteAllText(Path.Combine(data, "play.url"), "[InternetShortcut]");
+		Game.Start(data);
+		Game.Until(() => GameObject.Find(shown) != null);
+		GameHost.Execute("quit");
+		Assert.True(Application.quitted);
+		Assert.Contains("file:///" + data + "/Data/../play.url", Application.openedURLs);
 	}
 
 	[Fact]

@@ -43,7 +43,7 @@ public static class GameHost
 			Child(menu, "Cursor", "O_Cursor");
 			Child(menu, "mat", "mat");
 			foreach (string screen in screens) Child(menu, screen, "O_" + screen);
-			Root("_Gameplay", "O_Gameplay");
+			Child(Root("_Gameplay", "O_Gameplay"), "Editor");
 			Root("BG", "BG");
 			Root("Camera", "Camera", "AudioListener", "O_Audio");
 			Root("res", "res");
@@ -122,7 +122,7 @@ public static class GameHost
 				break;
 			case "quit":
 				Application.Quit();
-				Frame();
+				Execute("wait 1");
 				break;
 			case "":
 				break;

@@ -52,6 +52,7 @@ namespace ObteRia
                     int h = _origResolution.height;
                     var workRect = WinAPI.GetDeskWorkRect();
                     h = Mathf.RoundToInt(workRect.height);
+                    _selectedResolution.height = h;
                     if (h > 480) _selectedResolution.height = (int)480;
                     if (h > 600) _selectedResolution.height = (int)600;
 					if (h > 768) _selectedResolution.height = (int)768;

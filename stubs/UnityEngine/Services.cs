@@ -53,28 +53,25 @@ namespace UnityEngine
 		public static bool runInBackground;
 		public static readonly List<string> openedURLs = new List<string>();
 		public static bool quitted { get; private set; }
-		static bool quitAsked, quitting, cancelled;
+		static bool quitAsked, cancelled;
 
 		public static AsyncOperation LoadLevelAdditiveAsync(string name) { return Loop.LoadSceneAsync(name); }
 		public static void OpenURL(string url) { openedURLs.Add(url); Debug.Log("OpenURL " + url); }
-		public static void Quit() { quitAsked = true; cancelled = false; }
+		public static void Quit() { quitAsked = true; }
 		public static void CancelQuit() { cancelled = true; }
 
-		// Quitting at the end of the frame: OnApplicationQuit goes to every script;
-		// a CancelQuit holds unless the script asks to quit again.
+		// Quitting at the end of the frame: OnApplicationQuit goes to every script; a CancelQuit
+		// keeps the application running, and a Quit asked meanwhile is a new request, next frame.
 		internal static void EndFrame()
 		{
-			if (!quitAsked || quitting) return;
-			quitting = true;
+			if (!quitAsked) return;
+			quitAsked = cancelled = false;
 			Loop.Send("OnApplicationQuit", null);
-			quitting = false;
-			quitAsked = false;
 			if (!cancelled) quitted = true;
-			cancelled = false;
 		}
 		internal static void Restart()
 		{
-			quitted = quitAsked = quitting = cancelled = false;
+			quitted = quitAsked = cancelled = false;
 			openedURLs.Clear();
 		}
 	}
