@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 public class BG :MonoBehaviour
 {
 	public static GameObject[]
@@ -23,8 +22,6 @@ public class BG :MonoBehaviour
 		back,
 		backOLD,
 		disBG;
-	private static Dictionary<string, int>
-		 bh;
 
 	void Update ()
 	{

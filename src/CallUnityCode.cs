@@ -3,9 +3,6 @@ using System;
 
 public class CallUnityCode : MonoBehaviour
 {
-	public CallUnityCode()
-  {
-  }
 	public void _LoadWallPaperComplete(string with_error)
   {
 		int e_error = Convert.ToInt32(with_error);

@@ -1,12 +1,9 @@
-using System.Collections.Generic;
 using UnityEngine;
 /// <summary>
 /// Class Delete - освобождает ресурсы уровня и мини-игр по окончании уровня.
 /// </summary>
 public class Delete : MonoBehaviour
 {
-    static Dictionary<string, int> buffer = new Dictionary<string, int>();
-
     void Update()
     {
 

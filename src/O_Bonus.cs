@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class O_Bonus : MonoBehaviour {
 	public int	                          tip;
@@ -48,10 +47,6 @@ public class O_Bonus : MonoBehaviour {
 	private int                     cadr;
 	private int                     cadrOffset;
 	
-
-	static Dictionary<string, int> ba;
-	static Dictionary<string, int> bb;
-
 
 	void Update(){
 		switch (levelBehaviour) {

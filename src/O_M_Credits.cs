@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class O_M_Credits : MonoBehaviour
 {
@@ -12,7 +11,6 @@ public class O_M_Credits : MonoBehaviour
    
     string menuChildName = "M_Credits/";
     string clickedName;
-    static Dictionary<string, int> bq;
 
 
     void Update()

@@ -3,10 +3,6 @@ using UnityEngine;
 public class O_M_Relax : MonoBehaviour
 {
 	
-	public O_M_Relax()
-	{
-	}
-	
 	private void Start()
 	{
 		base.transform.localPosition = new Vector3(0f, 0f, 0f);

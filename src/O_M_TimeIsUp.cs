@@ -3,10 +3,6 @@ using UnityEngine;
 public class O_M_TimeIsUp : MonoBehaviour
 {
 	
-	public O_M_TimeIsUp()
-	{
-	}
-	
 	private void Start()
 	{
 		base.transform.localPosition = new Vector3(0f, 0f, 0f);

@@ -1,12 +1,7 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 public class O_M_TimeIsUpTable : MonoBehaviour
 {
-	
-	public O_M_TimeIsUpTable()
-	{
-	}
 	
 	private void Start()
 	{
@@ -146,10 +141,6 @@ public class O_M_TimeIsUpTable : MonoBehaviour
 	
 	private float artYD;
 	
-	private static Dictionary<string, int> cr;
-	
-	private static Dictionary<string, int> cs;
-
 	private string menuChildName = "M_TimeIsUpTable/";
 
 	public static GameObject[] princess = new GameObject[4];

@@ -5,10 +5,6 @@ using UnityEngine;
 public class O_M_Tips : MonoBehaviour
 {
 	
-	public O_M_Tips()
-	{
-	}
-	
 	private void Update()
 	{
 		O_Gameplay.timeFreeze = true;

@@ -1,11 +1,8 @@
-using System.Collections.Generic;
 using ObteRia;
 using UnityEngine;
 
 public class UMenu : MonoBehaviour
 {
-
-    static Dictionary<string, int> buffer = new Dictionary<string, int>();
 
     public static void MenuOb(GameObject obj1, GameObject obj2, string direction, int mL)
     {
