@@ -121,7 +121,7 @@ public class O_M_Intro : MonoBehaviour
 
 		//--- Sound ---//
 		soundSource = camera2d.AddComponent<AudioSource>();
-		soundSource.volume = (float) soundVolume;
+		soundSource.volume = soundVolume;
 		
 		menu_MC = Resources.Load("Audio/Sound/menu_MC") as AudioClip;
 		menu_MM = Resources.Load("Audio/Sound/menu_MM") as AudioClip;
@@ -565,7 +565,7 @@ public class O_M_Intro : MonoBehaviour
 			UMenu.ButtonLight(bClose, 1);
 			ringFlowers.transform.Rotate(0f,0f, 10f * Time.deltaTime);
 			
-			if((bool)O_Cursor.globalClickedObject) {
+			if(O_Cursor.globalClickedObject) {
 				O_Clicked(O_Cursor.globalClickedObject.name);
 			}
 		}

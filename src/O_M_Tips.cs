@@ -144,7 +144,7 @@ public class O_M_Tips : MonoBehaviour
 	
 	private IEnumerator LoadPlaneTextureOld(string texName)
 	{
-		this.tip = (int)Utilites.FixValue((float)this.tip, 0f, 100f);
+		this.tip = (int)Utilites.FixValue(this.tip, 0f, 100f);
 		string url = "file:///" + Application.streamingAssetsPath + "/Texture/" + texName + ".png";
 		print("url Tips " + url);
 		WWW www = new WWW(url);
@@ -155,7 +155,7 @@ public class O_M_Tips : MonoBehaviour
 	
 	private void LoadPlaneTexture(string texName)
 	{
-		this.tip = (int)Utilites.FixValue((float)this.tip, 0f, 100f);
+		this.tip = (int)Utilites.FixValue(this.tip, 0f, 100f);
 		string filePath = Application.streamingAssetsPath + "/Texture/" + texName + ".png";
 		TextureLoadParam param = TextureLoadParam.Create(filePath, 1024, 1024);
 		FileUtils.LoadTexture(param);

@@ -63,7 +63,7 @@ public class PListSerializer
 			return array;
 		}
 		if (v is int) return new NSNumber((int)v);
-		if (v is float) return new NSNumber((double)(float)v);
+		if (v is float) return new NSNumber((float)v);
 		if (v is double) return new NSNumber((double)v);
 		if (v is bool) return new NSNumber((bool)v);
 		return new NSString((string)v);

@@ -84,7 +84,7 @@ public class UMenu : MonoBehaviour
 
     public static GameObject SetCheatsButton(GameObject parent, string childName, string bName)
     {
-        GameObject gO = ((Transform)parent.transform.Find(childName + bName)).gameObject;
+        GameObject gO = parent.transform.Find(childName + bName).gameObject;
         gO.AddComponent("BoxCollider");
 
         Utilites.EntityColor(gO, 1f, 0f, 0f, 1f);
@@ -94,7 +94,7 @@ public class UMenu : MonoBehaviour
     public static GameObject SetButton(GameObject parent, string childName, string bName)
     {
         //Снижаем зависимость кода от глобального имени локаций на карте
-        GameObject gO = ((Transform)parent.transform.Find(childName + bName)).gameObject;
+        GameObject gO = parent.transform.Find(childName + bName).gameObject;
         gO.AddComponent("BoxCollider");
 
         return gO;

@@ -8,7 +8,7 @@ namespace ObteRia
     {
         private static Resolution _selectedResolution;
 		private static Resolution _origResolution = Screen.currentResolution;
-        private static float _origK = (float)_origResolution.width / (float)_origResolution.height;
+        private static float _origK = (float)_origResolution.width / _origResolution.height;
 		private static float k;
         public static bool settingInProgress = false;
       
@@ -49,13 +49,11 @@ namespace ObteRia
                 }
                 if (!full)
                 {
-                    int h = _origResolution.height;
-                    var workRect = WinAPI.GetDeskWorkRect();
-                    h = Mathf.RoundToInt(workRect.height);
+                    int h = Mathf.RoundToInt(WinAPI.GetDeskWorkRect().height);
                     _selectedResolution.height = h;
-                    if (h > 480) _selectedResolution.height = (int)480;
-                    if (h > 600) _selectedResolution.height = (int)600;
-					if (h > 768) _selectedResolution.height = (int)768;
+                    if (h > 480) _selectedResolution.height = 480;
+                    if (h > 600) _selectedResolution.height = 600;
+					if (h > 768) _selectedResolution.height = 768;
 
 					_selectedResolution.width=Mathf.RoundToInt(_selectedResolution.height*_origK);
                 }
@@ -75,7 +73,7 @@ namespace ObteRia
 
 				if (Camera.main != null)
 				{
-					k = (float)Screen.width / (float)Screen.height;
+					k = (float)Screen.width / Screen.height;
 					if (k < 1.3333334f)
 					{
 						Matrix4x4 sclmat = Camera.main.projectionMatrix;
