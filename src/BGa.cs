@@ -273,8 +273,7 @@ public class BGa:MonoBehaviour
 		{
 			skyTime = Time.time;
 			skyOffsetX += skySpeed;
-			Vector2 tempPlace = new Vector2(skyOffsetX,0);
-			matSky.SetTextureOffset("_MainTex", tempPlace);
+			matSky.SetTextureOffset("_MainTex", new Vector2(skyOffsetX,0));
 		}
 	} // O_SkyTexture
 

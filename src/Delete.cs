@@ -44,23 +44,19 @@ public class Delete : MonoBehaviour
                 // экран игр
                 //==============
                 case "MiniGame1":
-                    int cou1 = O_MiniGame1.butterflies.GetLength(0);
-                    for (int i = 0; i < cou1; i++)
+                    for (int i = 0; i < O_MiniGame1.butterflies.GetLength(0); i++)
                     {
                         Object.Destroy(O_MiniGame1.butterflies[i]);
                     }
-                    int cou2 = O_MiniGame1.objects.GetLength(0);
-                    for (int i = 0; i < cou2; i++)
+                    for (int i = 0; i < O_MiniGame1.objects.GetLength(0); i++)
                     {
                         Object.Destroy(O_MiniGame1.objects[i]);
                     }
-                    int cou3 = O_MiniGame1.textures.GetLength(0);
-                    for (int i = 0; i < cou3; i++)
+                    for (int i = 0; i < O_MiniGame1.textures.GetLength(0); i++)
                     {
                         Object.Destroy(O_MiniGame1.textures[i]);
                     }
-                    int cou4 = O_MiniGame1.materials.GetLength(0);
-                    for (int i = 0; i < cou4; i++)
+                    for (int i = 0; i < O_MiniGame1.materials.GetLength(0); i++)
                     {
                         Object.Destroy(O_MiniGame1.materials[i]);
                     }
@@ -75,23 +71,19 @@ public class Delete : MonoBehaviour
                     Object.Destroy(childGO);
                     break;
                 case "MiniGame2":
-                    int cou12 = O_MiniGame2.flowers.GetLength(0);
-                    for (int i = 0; i < cou12; i++)
+                    for (int i = 0; i < O_MiniGame2.flowers.GetLength(0); i++)
                     {
                         Object.Destroy(O_MiniGame2.flowers[i]);
                     }
-                    int cou22 = O_MiniGame2.objects.GetLength(0);
-                    for (int i = 0; i < cou22; i++)
+                    for (int i = 0; i < O_MiniGame2.objects.GetLength(0); i++)
                     {
                         Object.Destroy(O_MiniGame2.objects[i]);
                     }
-                    int cou32 = O_MiniGame2.textures.GetLength(0);
-                    for (int i = 0; i < cou32; i++)
+                    for (int i = 0; i < O_MiniGame2.textures.GetLength(0); i++)
                     {
                         Object.Destroy(O_MiniGame2.textures[i]);
                     }
-                    int cou42 = O_MiniGame2.materials.GetLength(0);
-                    for (int i = 0; i < cou42; i++)
+                    for (int i = 0; i < O_MiniGame2.materials.GetLength(0); i++)
                     {
                         Object.Destroy(O_MiniGame2.materials[i]);
                     }
@@ -105,13 +97,11 @@ public class Delete : MonoBehaviour
                     Object.Destroy(childGO);
                     break;
                 case "MiniGame3":
-                    int cou13 = O_MiniGame3.Clevers.GetLength(0);
-                    for (int i = 0; i < cou13; i++)
+                    for (int i = 0; i < O_MiniGame3.Clevers.GetLength(0); i++)
                     {
                         Object.Destroy(O_MiniGame3.Clevers[i]);
                     }
-                    int cou23 = O_MiniGame3.Objects.GetLength(0);
-                    for (int i = 0; i < cou23; i++)
+                    for (int i = 0; i < O_MiniGame3.Objects.GetLength(0); i++)
                     {
                         Object.Destroy(O_MiniGame3.Objects[i]);
                     }

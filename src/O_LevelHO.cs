@@ -79,7 +79,7 @@ public class O_LevelHO : MonoBehaviour
         plane.transform.localPosition = new Vector3(x, y, z); 
         plane.transform.localEulerAngles = new Vector3(0, 0, roll);
         plane.transform.localScale = new Vector3(scale, scale, scale);
-        plane.gameObject.name = "HO" + nec + "_Tip-" + tip + "_Nec-" + nec;
+        plane.name = "HO" + nec + "_Tip-" + tip + "_Nec-" + nec;
         
         if (alpha < 0.4f) alpha = 0.4f;
 
@@ -110,9 +110,8 @@ public class O_LevelHO : MonoBehaviour
     plane.transform.parent = gameObject.transform; 
     plane.transform.localPosition = new Vector3(x, y, 3); 
     plane.transform.localEulerAngles = new Vector3(0, 0, roll);
-    float scalevar = 0;
-    plane.transform.localScale = new Vector3(scalevar, scalevar, scalevar);
-    plane.gameObject.name = "HO_Flower";
+    plane.transform.localScale = new Vector3(0, 0, 0);
+    plane.name = "HO_Flower";
          
     plane.AddComponent("O_HO_Flower");
     O_HO_Flower Value = plane.GetComponent("O_HO_Flower") as O_HO_Flower;
@@ -145,9 +144,7 @@ public class O_LevelHO : MonoBehaviour
      levelBeh = 0;
      blackHoleNeed = false;
      
-     int tempInt = (int)Mathf.Ceil(O_Gameplay.currentLevel / 2f);
-
-     levelTask = (string)text.tips["TaskLevel"+tempInt];
+     levelTask = (string)text.tips["TaskLevel"+(int)Mathf.Ceil(O_Gameplay.currentLevel / 2f)];
 
      L_Level();
      C_BlackHole(blackHoleNeed);
@@ -176,12 +173,9 @@ public class O_LevelHO : MonoBehaviour
             int tip, nec;
             float x, y, roll, scale, r, g, b, a;
         
-            Hashtable ho = new Hashtable(); 
-         
-            ho = hashtable["HO"] as Hashtable;
+            Hashtable ho = hashtable["HO"] as Hashtable;
         
-            int amountHO = ho.Count; 
-            amountHO = amountHO / 10;
+            int amountHO = ho.Count / 10;
           
             for (int i=1; i <= amountHO; i++ ) {
                 tip = (int)(ho["HO" + i + "_Tip"]);
@@ -233,8 +227,7 @@ public class O_LevelHO : MonoBehaviour
                 }
             } 
             
-            float timeLevel = (float)hashtable ["timeLevel"];
-            O_M_Console.timeLevel = timeLevel;  
+            O_M_Console.timeLevel = (float)hashtable ["timeLevel"];
  
        } else {
            print ("O_LevelHO.L_Level(): Level file not found! (" + pathToLevelFile + ")");

@@ -700,7 +700,6 @@ public class O_M_Intro : MonoBehaviour
 		}	
 		path = Application.streamingAssetsPath + "/Language/" + language + "/Text.xml";
 		textHash = new Hashtable();
-		tips = new Hashtable(); 
 		PListSerializer.LoadPlistFromFile(path, textHash);
 		tips = (Hashtable) textHash["Tips"];
 
@@ -712,8 +711,6 @@ public class O_M_Intro : MonoBehaviour
 	}
 	
 	void z_initGameObjects(GameObject[] masGO){	
-		string strLevel = "M_Intro";
-		
 		foreach(GameObject k in masGO){
 			if(k.name == "text" || k.name == "textClickAnywhere" ||
 			   k.name == "boderText" || k.name == "ringFlowers"){

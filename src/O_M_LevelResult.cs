@@ -128,9 +128,9 @@ if((Time.time-levelTime)>0.2f){levelTime=Time.time;string textTime=TimeToHumanTi
     }
     string TimeToHumanTime(float destination)
     {float min=Mathf.Floor(destination/60);float sec=Mathf.Floor(destination-min*60);
-string minText=string.Empty;minText=string.Empty+min;if(minText.Length==1){minText="0"+minText;}
-string secText=string.Empty;secText=string.Empty+sec;if(secText.Length==1){secText="0"+secText;}
-string resultText=minText+":"+secText;return resultText;
+string minText=string.Empty+min;if(minText.Length==1){minText="0"+minText;}
+string secText=string.Empty+sec;if(secText.Length==1){secText="0"+secText;}
+return minText+":"+secText;
     }
     void O_StepVar(GameObject textObject, float destination)
     {
@@ -143,8 +143,8 @@ Utilites.U_Text(textObject, tempText);
     {string endTextTime;
 float velocity=destination/10;if(velocity<1){velocity=1;}tempFloat=tempFloat+velocity;if(tempFloat>destination){tempFloat=destination;}
 float min=Mathf.Floor(tempFloat/60);float sec=Mathf.Floor(tempFloat-min*60);
-string minText=string.Empty;minText=string.Empty+min;if(minText.Length==1){minText="0"+minText;}
-string secText=string.Empty;secText=string.Empty+sec;if(secText.Length==1){secText="0"+secText;}
+string minText=string.Empty+min;if(minText.Length==1){minText="0"+minText;}
+string secText=string.Empty+sec;if(secText.Length==1){secText="0"+secText;}
 endTextTime=minText+":"+secText;
 if(tempFloat==destination){O_Audio.soundSource.PlayOneShot(O_Audio.Dev05_EN);Create.Sparks(textObject, 10);tempFloat=0;level++;}else{O_Audio.soundSource.PlayOneShot(O_Audio.Piets01P);}
 Utilites.U_Text(textObject, endTextTime);

@@ -28,11 +28,10 @@ Moved01();
 //---------------------------------------------------------------------------
 //Alfa
 void Alfed01() {
- bool a = true;
  speed = 0.6f;
  transform.localPosition = new Vector3(0.0f,0.0f,0.0f);
  alpha = timeLife / speed;
- if (key != a) {
+ if (!key) {
   Utilites.EntityAlpha(gameObject,1.0f - alpha);
   transform.localScale = new Vector3(1.0f - alpha,1.0f - alpha,1.0f - alpha);
  } else {

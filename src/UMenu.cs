@@ -12,10 +12,6 @@ public class UMenu : MonoBehaviour
             O_Audio.soundSource.PlayOneShot(O_Audio.menu_go);
         }
 
-        string Way = direction;
-
-        GameObject Parent = O_Menu.menu;
-
         if (obj1 != null)
         {
             O_Menu.findMenuObClones2Var = true;
@@ -26,8 +22,8 @@ public class UMenu : MonoBehaviour
             Object.Destroy(objTemp1.GetComponent("O_" + obj1.name));
 
             objTemp1.AddComponent("O_MenuObClones");
-            objTemp1.SendMessage("WhatDirection", Way);
-            objTemp1.transform.parent = Parent.transform;
+            objTemp1.SendMessage("WhatDirection", direction);
+            objTemp1.transform.parent = O_Menu.menu.transform;
             objTemp1.transform.localPosition = new Vector3(0, 0, 0);
             obj1.SetActiveRecursively(false);
         }
@@ -44,8 +40,8 @@ public class UMenu : MonoBehaviour
             Object.Destroy(objTemp.GetComponent("O_" + obj2.name));
 
             objTemp.AddComponent("O_MenuObClones");
-            objTemp.SendMessage("WhatDirection", Way);
-            objTemp.transform.parent = Parent.transform;
+            objTemp.SendMessage("WhatDirection", direction);
+            objTemp.transform.parent = O_Menu.menu.transform;
             switch (direction)
             {
                 case "Left":

@@ -95,10 +95,8 @@ public class res : MonoBehaviour {
 		
 		
 		butterfly = Resources.Load("MG/butterfly") as GameObject;
-		GameObject temp = butterfly.transform.FindChild("Plane01").gameObject;
-		temp.renderer.enabled = false;
-			GameObject temp2 = butterfly.transform.FindChild("Sphere01").gameObject;
-			temp2.renderer.enabled = false;
+		butterfly.transform.FindChild("Plane01").gameObject.renderer.enabled = false;
+		butterfly.transform.FindChild("Sphere01").gameObject.renderer.enabled = false;
 
 		sparksMana =Resources.Load ("Prefabs/FX/sparksMana") as GameObject;
 		sparksClover =Resources.Load ("Prefabs/FX/sparksClover") as GameObject;

@@ -14,7 +14,6 @@ public class text : MonoBehaviour
 	{
 		pathToTextFile = Application.streamingAssetsPath + "/Language/" + O_Menu.language + "/Text.xml";
 		PListSerializer.LoadPlistFromFile(pathToTextFile, textHash);
-		tips = new Hashtable();
 		tips = (Hashtable) textHash["Tips"];
 	} // END Reload()
 	
@@ -26,7 +25,6 @@ public class text : MonoBehaviour
 				load = true;
 				textHash = new Hashtable();
 				PListSerializer.LoadPlistFromFile(pathToTextFile, textHash);
-				tips = new Hashtable();
 				tips = (Hashtable) textHash["Tips"];
 				SetWindowTitle();
 			}
