@@ -9,7 +9,7 @@ public class O_Card : MonoBehaviour
 		fix
 	}
 
-	private float      		f1;
+	private float      		breath_phase;
 	private list_state 		state;	
 	private bool 			highlight;
 	private Vector3 		anchor;
@@ -32,11 +32,11 @@ public class O_Card : MonoBehaviour
 		renderer.material.SetTexture("_Clouds", O_MiniGame7.mat_mask[10].mainTexture); 
 	}
 
-	// ДЫХАНИИЕ!!!!! Генерируем от `f1` изменения оси Y
-	float myf()
+	// ДЫХАНИИЕ!!!!! Генерируем от `breath_phase` изменения оси Y
+	float breath()
 	{
-		float ret = Mathf.Sin(f1);
-		f1 += Time.deltaTime * 3.5f;
+		float ret = Mathf.Sin(breath_phase);
+		breath_phase += Time.deltaTime * 3.5f;
 		return ret / 30f;
 	}
 
@@ -44,7 +44,7 @@ public class O_Card : MonoBehaviour
 	{
 		state = list_state.move;
 		new_pos = transform.position;
-		f1 = Random.Range(0, 3);
+		breath_phase = Random.Range(0, 3);
 		anchor = new Vector3(transform.position.x, transform.position.y, -9f);
 	}
 
@@ -75,7 +75,7 @@ public class O_Card : MonoBehaviour
 			transform.position = new Vector3(new_pos.x, new_pos.y, -10f);
 			light_manage(false);
 			if (O_MiniGame7.itsload == false) {
-				f1 = 0f;
+				breath_phase = 0f;
 			}
 			if (index == number) {
 				// скрываем маску которая закрывала вид на бабочку
@@ -101,10 +101,10 @@ public class O_Card : MonoBehaviour
 		viewPosMouse = O_Cursor.cursorTransform.position; // положение мыши;
 		viewPosMouse = new Vector3(viewPosMouse.x, viewPosMouse.y, 0);
 
-		// если карточка `hang` то мы этот момент подхватываем его, дыхание+ипманим его Y по закону в функции `myf`
+		// если карточка `hang` то мы этот момент подхватываем его, дыхание+ипманим его Y по закону в функции `breath`
 		// как только начинаем передвигать - то он переходит в состояние `move` и подхватывается `SmoothDamp`
 		if (state == list_state.hang) {
-			transform.position = new Vector3(transform.position.x, anchor.y + myf(), -10f);
+			transform.position = new Vector3(transform.position.x, anchor.y + breath(), -10f);
 		}
 
 		// разворачиваем карточку

@@ -93,14 +93,14 @@ public class O_LevelHO : MonoBehaviour
         }
          
         plane.AddComponent("O_HO");
-        O_HO Value = plane.GetComponent("O_HO") as O_HO;
-        Value.tip = tip;
-        Value.nec = nec;
-        Value.r = r; Value.g = g; Value.b = b;
-        Value.x = x; Value.y = y; Value.z = z;
-        Value.roll = roll;
-        Value.alpha = alpha;
-        Value.scale = scale;
+        O_HO ho = plane.GetComponent("O_HO") as O_HO;
+        ho.tip = tip;
+        ho.nec = nec;
+        ho.r = r; ho.g = g; ho.b = b;
+        ho.x = x; ho.y = y; ho.z = z;
+        ho.roll = roll;
+        ho.alpha = alpha;
+        ho.scale = scale;
         plane.SetActiveRecursively(true);
    }
 
@@ -114,9 +114,9 @@ public class O_LevelHO : MonoBehaviour
     plane.name = "HO_Flower";
          
     plane.AddComponent("O_HO_Flower");
-    O_HO_Flower Value = plane.GetComponent("O_HO_Flower") as O_HO_Flower;
-    Value.tip = tip;
-    Value.scale2 = scale2; 
+    O_HO_Flower flower = plane.GetComponent("O_HO_Flower") as O_HO_Flower;
+    flower.tip = tip;
+    flower.scale2 = scale2; 
       
     plane.SetActiveRecursively(true);
    }  
@@ -127,8 +127,8 @@ public class O_LevelHO : MonoBehaviour
             go = child.gameObject;
             if (go.name == "HO_Flower") {
                 if (go.transform.localPosition.x == x && go.transform.localPosition.y == y) {
-                    O_HO_Flower Value = go.GetComponent("O_HO_Flower") as O_HO_Flower;
-                    Value.levelBeh = 0;
+                    O_HO_Flower flower = go.GetComponent("O_HO_Flower") as O_HO_Flower;
+                    flower.levelBeh = 0;
                 } 
             }
         }    

@@ -287,9 +287,9 @@ public class O_M_Loading: MonoBehaviour
         {
             PListSerializer.LoadPlistFromFile(pathToFile, plistConfig2);
             fullScreen = (bool)plistConfig2["FullScreen"];
-            string lLL = (string)plistConfig2["Language"];
-            if (!string.IsNullOrEmpty(lLL))
-                language = lLL;
+            string configLanguage = (string)plistConfig2["Language"];
+            if (!string.IsNullOrEmpty(configLanguage))
+                language = configLanguage;
             O_Menu.language = language;
         }
         else

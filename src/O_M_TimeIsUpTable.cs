@@ -78,25 +78,25 @@ public class O_M_TimeIsUpTable : MonoBehaviour
 	
 	public static void U_M_TimeIsUpTable()
 	{
-		int num;
+		int shown;
 		switch (BG.episode)
 		{
 		case 1:
-			num = 1;
+			shown = 1;
 			break;
 		case 2:
-			num = 2;
+			shown = 2;
 			break;
 		case 3:
-			num = 3;
+			shown = 3;
 			break;
 		default:
-			num = 1;
+			shown = 1;
 			break;
 		}
 		for (int i = 1; i <= 3; i++)
 		{
-			if (i == num)
+			if (i == shown)
 			{
 				Utilites.HS_Diam(O_M_TimeIsUpTable.princess[i], true);
 				O_M_TimeIsUpTable.princess[i].renderer.material.color = new Color(1f, 1f, 1f, 1f);

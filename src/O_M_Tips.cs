@@ -66,10 +66,10 @@ public class O_M_Tips : MonoBehaviour
 	
 	private void FX()
 	{
-		float num = Mathf.Cos(Time.time * 2.5f);
-		this.plane.transform.localEulerAngles = new Vector3(0f, 0f, num * 4f);
-		num = Mathf.Cos(Time.time * 12f);
-		this.arrowChild.transform.localPosition = new Vector3(num * 0.08f, 0f, 0f);
+		float swing = Mathf.Cos(Time.time * 2.5f);
+		this.plane.transform.localEulerAngles = new Vector3(0f, 0f, swing * 4f);
+		swing = Mathf.Cos(Time.time * 12f);
+		this.arrowChild.transform.localPosition = new Vector3(swing * 0.08f, 0f, 0f);
 		switch (this.tip)
 		{
 		case 1:
@@ -195,10 +195,10 @@ public class O_M_Tips : MonoBehaviour
 		this.scale = 0f;
 		this.scaleD = this.maxScale;
 		Utilites.U_Text(this.textOb, (string)text.tips["Tips" + this.tip]);
-		float num = 0f;
-		float num2 = 0f;
-		float num3 = 90f;
-		bool flag = false;
+		float arrowX = 0f;
+		float arrowY = 0f;
+		float arrowAngle = 90f;
+		bool showArrow = false;
 		this.arrowParent = base.gameObject.transform.Find("M_Tips/arrowParent").gameObject;
 		this.arrowParent.renderer.enabled = false;
 		this.arrowChild = base.gameObject.transform.Find("M_Tips/arrowParent/arrowChild").gameObject;
@@ -210,69 +210,69 @@ public class O_M_Tips : MonoBehaviour
 		{
 		case 1:
 			this.LoadPlaneTexture("A1");
-			flag = true;
+			showArrow = true;
 			this.globalX = -12.18f;
 			this.globalY = -7f;
-			num = 0f;
-			num2 = -1.53f;
-			num3 = -90f;
+			arrowX = 0f;
+			arrowY = -1.53f;
+			arrowAngle = -90f;
 			break;
 		case 2:
 			this.LoadPlaneTexture("A37");
-			flag = true;
-			num = 0f;
-			num2 = 1.21f;
+			showArrow = true;
+			arrowX = 0f;
+			arrowY = 1.21f;
 			break;
 		case 3:
 			this.LoadPlaneTexture("A38");
-			flag = true;
-			num = 0f;
-			num2 = -1.39f;
-			num3 = -90f;
+			showArrow = true;
+			arrowX = 0f;
+			arrowY = -1.39f;
+			arrowAngle = -90f;
 			break;
 		case 4:
 			this.LoadPlaneTexture("A62");
-			flag = true;
+			showArrow = true;
 			this.globalX = -6.26f;
 			this.globalY = -4.359f;
-			num = 1.1f;
-			num2 = 1.419f;
-			num3 = 90f;
+			arrowX = 1.1f;
+			arrowY = 1.419f;
+			arrowAngle = 90f;
 			break;
 		case 5:
 			this.LoadPlaneTexture("A36");
-			flag = true;
+			showArrow = true;
 			this.globalX = -9.52f;
 			this.globalY = -4.26f;
-			num = 1.11f;
-			num2 = -1.61f;
-			num3 = 180f;
+			arrowX = 1.11f;
+			arrowY = -1.61f;
+			arrowAngle = 180f;
 			break;
 		case 6:
 			this.LoadPlaneTexture("A47");
 			break;
 		case 7:
 			this.LoadPlaneTexture("A48");
-			flag = true;
+			showArrow = true;
 			this.globalX = -1.468f;
 			this.globalY = -0.452f;
-			num = -1.85f;
-			num2 = -1.72f;
-			num3 = 198f;
+			arrowX = -1.85f;
+			arrowY = -1.72f;
+			arrowAngle = 198f;
 			break;
 		case 8:
 			this.LoadPlaneTexture("A49");
-			flag = true;
-			num2 = 1.394f;
+			showArrow = true;
+			arrowY = 1.394f;
 			break;
 		case 9:
 			this.LoadPlaneTexture("A50");
-			flag = true;
+			showArrow = true;
 			this.globalX = -6.314f;
 			this.globalY = -7.24f;
-			num = 1.272f;
-			num2 = -1.5f;
-			num3 = -90f;
+			arrowX = 1.272f;
+			arrowY = -1.5f;
+			arrowAngle = -90f;
 			break;
 		case 10:
 			this.LoadPlaneTexture("A51");
@@ -306,10 +306,10 @@ public class O_M_Tips : MonoBehaviour
 			break;
 		case 17:
 			this.LoadPlaneTexture("A34");
-			flag = true;
-			num = 1.84f;
-			num2 = -1.81f;
-			num3 = -90f;
+			showArrow = true;
+			arrowX = 1.84f;
+			arrowY = -1.81f;
+			arrowAngle = -90f;
 			break;
 		case 18:
 			this.LoadPlaneTexture("A55");
@@ -345,10 +345,10 @@ public class O_M_Tips : MonoBehaviour
 			this.removeTex = false;
 			this.plane.renderer.material = res.spells;
 			this.plane.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
-			flag = true;
-			num = 4.61f;
-			num2 = -1.35f;
-			num3 = -90f;
+			showArrow = true;
+			arrowX = 4.61f;
+			arrowY = -1.35f;
+			arrowAngle = -90f;
 			break;
 		case 26:
 			this.LoadPlaneTexture("A58");
@@ -358,12 +358,12 @@ public class O_M_Tips : MonoBehaviour
 			break;
 		case 28:
 			this.LoadPlaneTexture("A13");
-			flag = true;
+			showArrow = true;
 			this.globalX = -7.36f;
 			this.globalY = -7.26f;
-			num = 1.272f;
-			num2 = -1.5f;
-			num3 = -90f;
+			arrowX = 1.272f;
+			arrowY = -1.5f;
+			arrowAngle = -90f;
 			break;
 		case 29:
 			this.LoadPlaneTexture("A60");
@@ -375,12 +375,12 @@ public class O_M_Tips : MonoBehaviour
 			this.removeTex = false;
 			this.plane.renderer.material = res.spells;
 			this.plane.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
-			flag = true;
+			showArrow = true;
 			this.globalX = -6.3f;
 			this.globalY = -6.13f;
-			num = 2.2f;
-			num2 = -1.6f;
-			num3 = -90f;
+			arrowX = 2.2f;
+			arrowY = -1.6f;
+			arrowAngle = -90f;
 			break;
 		case 32:
 			this.LoadPlaneTexture("HO92");
@@ -395,12 +395,12 @@ public class O_M_Tips : MonoBehaviour
 			this.removeTex = false;
 			this.plane.renderer.material = res.spells;
 			this.plane.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
-			flag = true;
+			showArrow = true;
 			this.globalX = -6.3f;
 			this.globalY = -6.13f;
-			num = 2.16f;
-			num2 = -2.91f;
-			num3 = 0f;
+			arrowX = 2.16f;
+			arrowY = -2.91f;
+			arrowAngle = 0f;
 			break;
 		case 36:
 			this.LoadPlaneTexture("HO83");
@@ -424,10 +424,10 @@ public class O_M_Tips : MonoBehaviour
 			this.removeTex = false;
 			this.plane.renderer.material = res.spells;
 			this.plane.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
-			flag = true;
-			num = 3.03f;
-			num2 = -2.14f;
-			num3 = -45f;
+			showArrow = true;
+			arrowX = 3.03f;
+			arrowY = -2.14f;
+			arrowAngle = -45f;
 			break;
 		case 43:
 			this.LoadPlaneTexture("HO70");
@@ -473,10 +473,10 @@ public class O_M_Tips : MonoBehaviour
 			break;
 		}
 		base.transform.localPosition = new Vector3(this.globalX, this.globalY, 10f);
-		if (flag)
+		if (showArrow)
 		{
-			this.arrowParent.transform.localEulerAngles = new Vector3(0f, 0f, num3);
-			this.arrowParent.transform.localPosition = new Vector3(num, num2, 0f);
+			this.arrowParent.transform.localEulerAngles = new Vector3(0f, 0f, arrowAngle);
+			this.arrowParent.transform.localPosition = new Vector3(arrowX, arrowY, 0f);
 		}
 		else
 		{
