@@ -20,7 +20,7 @@ public class O_Gameplay : MonoBehaviour {
 	public static int amountMagicStick;
 	public static int accuracyAmateurTrophy7;
 
-	const int levelsInEpisode = 10;
+	public const int levelsInEpisode = 10;
 	const int adventureEpisodes = 7;
 	public static bool won;
 

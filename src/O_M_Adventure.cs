@@ -39,7 +39,7 @@ public class O_M_Adventure : MonoBehaviour
 		if (O_Menu.menuLevel > 80)
 			Player.GameplayToPlayer();
 		int episode = Player.adventureCurrentEpisode;
-		int level = Player.adventureCurrentLevel - (episode - 1) * 10;
+		int level = Player.adventureCurrentLevel - (episode - 1) * O_Gameplay.levelsInEpisode;
 		Utilites.U_Text(O_Menu.M_Adventure.transform.Find("textLevel").gameObject, (string)text.tips["textEpisode"] + episode + "-" + level);
 	}
 

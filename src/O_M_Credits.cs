@@ -28,7 +28,7 @@ public class O_M_Credits : MonoBehaviour
         switch (name)
         {
             case bCloseName:
-                UMenu.MenuOb(O_Menu.M_Credits, O_Menu.M_Options, "Down", 5);
+                UMenu.MenuOb(O_Menu.M_Credits, O_Menu.M_Options, "Down", UP.Options);
                 O_Cursor.globalClickedObject = null;
                 break;
         }

@@ -23,7 +23,7 @@ void O_Clicked(string name)
     {
 for(int lang=1;lang<=amountLanguages;lang++){if(lan[lang].name==name){SelectedLanguage(lang);O_M_LanguageConfirm.U_M_LanguageConfirm(lang);UMenu.MenuOb(O_Menu.M_Language, O_Menu.M_LanguageConfirm, "Up", 26);break;}}
         switch(name){
-case bCloseName:UMenu.MenuOb(O_Menu.M_Language, O_Menu.M_Options, "Down", 5);O_Cursor.globalClickedObject=null;break;
+case bCloseName:UMenu.MenuOb(O_Menu.M_Language, O_Menu.M_Options, "Down", UP.Options);O_Cursor.globalClickedObject=null;break;
         }
     }
 public static void SelectedLanguage(int tip)

@@ -72,7 +72,7 @@ case bRelaxName:artefact.transform.localScale=new Vector3(0, 0, 0);Delete.Level(
 public static void GoNext(GameObject menuGo)
     {
 switch(O_Gameplay.gameMode){
-case "Adventure":if(O_Gameplay.endAdventure){UMenu.MenuOb(menuGo, null, "Down", 99);O_Menu.menuLevel=99;}else{Create.ScreenChange();O_M_Adventure.U_M_Adventure();O_Menu.menu.SendMessage("MenuLevel", 12);}break;
+case "Adventure":if(O_Gameplay.endAdventure){UMenu.MenuOb(menuGo, null, "Down", 99);O_Menu.menuLevel=99;}else{Create.ScreenChange();O_M_Adventure.U_M_Adventure();O_Menu.menu.SendMessage("MenuLevel", UP.Adventure);}break;
 case "Arcade":Create.ScreenChange();O_Menu.menuLevel2=0;O_Menu.menu.SendMessage("MenuLevel", 100);break;
 case "TrophyWay":Create.ScreenChange();O_Menu.menuLevel2=0;O_Menu.menu.SendMessage("MenuLevel", 100);break;
 }
@@ -191,7 +191,7 @@ Utilites.U_Text(textSeason, tempText);
 float levelForText=0;
 
 switch(O_Gameplay.gameMode){
-case "Adventure":levelForText=O_Gameplay.currentLevel-(BG.episode-1)*10;break;
+case "Adventure":levelForText=O_Gameplay.currentLevel-(BG.episode-1)*O_Gameplay.levelsInEpisode;break;
 case "Arcade":levelForText=O_Gameplay.currentLevel-(BG.episode-1)*20;break;
 case "TrophyWay":levelForText=O_Gameplay.currentLevel-(BG.episode-1)*20;break;
 }

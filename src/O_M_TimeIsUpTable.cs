@@ -8,7 +8,7 @@ public class O_M_TimeIsUpTable : MonoBehaviour
 		base.transform.localPosition = new Vector3(0f, 0f, 0f);
 		Utilites.SetAnimDiam(base.gameObject);
 		this.AllText();
-		this.bClose = UMenu.SetButton(base.gameObject, string.Empty, "bClose");
+		this.bClose = UMenu.SetButton(base.gameObject, string.Empty, bCloseName);
 		for (int i = 1; i <= 3; i++)
 		{
 			O_M_TimeIsUpTable.princess[i] = base.gameObject.transform.Find(this.menuChildName + "Princ0" + i).gameObject;
@@ -33,7 +33,7 @@ public class O_M_TimeIsUpTable : MonoBehaviour
 	
 	private void O_Clicked(string name)
 	{
-		if (name == "bClose")
+		if (name == bCloseName)
 		{
 			O_Level.timeCr = Time.time;
 			Create.ScreenChange();
@@ -111,7 +111,7 @@ public class O_M_TimeIsUpTable : MonoBehaviour
 	
 	private void AllText()
 	{
-		Utilites.SetText("bClose", base.gameObject, "buttonTryAgain", null);
+		Utilites.SetText(bCloseName, base.gameObject, "buttonTryAgain", null);
 		Utilites.SetText("textTimeIsOver", base.gameObject, "textTimeIsOver", null);
 	}
 	

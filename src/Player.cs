@@ -99,7 +99,7 @@ public class Player
 		{
 		case "Adventure":
 			adventureCurrentLevel = O_Gameplay.NextLevel();
-			adventureCurrentEpisode = (adventureCurrentLevel - 1) / 10 + 1;
+			adventureCurrentEpisode = (adventureCurrentLevel - 1) / O_Gameplay.levelsInEpisode + 1;
 			adventureScore = O_Gameplay.playerScore;
 			adventureAmountCouns = O_Gameplay.amountCouns;
 			break;
