@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 13 and 14: the match-3 bonuses and the magic devices, on a field laid under the level.
+// The match-3 bonuses and the magic devices, on a field laid under the level.
 public class BonusTests
 {
 	// Main menu → Adventure → Play builds the level; a 6×4 field is laid under it as the level would, at

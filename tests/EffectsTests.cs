@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 15 to 18 and 20.
+// Tips, the card puzzle, the butterflies, the effects and the leak overlay.
 public class EffectsTests
 {
 	static void Click(string path, int level)

@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Jobs 9-12 and 19: the hidden-object level played from the adventure, its end screens, its clean-up.
+// The hidden-object level played from the adventure, its end screens, its clean-up.
 public class LevelTests
 {
 	static void Screen(int level) { Game.Until(() => O_Menu.menuLevel2 == level && !O_Menu.findMenuObClonesVar); }

@@ -7,7 +7,7 @@ using Xunit;
 
 public class MenuTests
 {
-	// Job 2: the six slides one after another, each waiting for a click (or Skip on the first), then the screen change to the menu.
+	// The six slides one after another, each waiting for a click (or Skip on the first), then the screen change to the menu.
 	[Theory, InlineData(6), InlineData(1)]
 	public void IntroSlidesWaitForClicksAndEndInTheMenu(int slides)
 	{
@@ -42,7 +42,7 @@ public class MenuTests
 		Assert.Equal(1, O_Menu.menuLevel2);
 	}
 
-	// Job 3: the pointer lights Options, a click slides its screen in, Escape slides the main menu back; a frost screen change holds it.
+	// The pointer lights Options, a click slides its screen in, Escape slides the main menu back; a frost screen change holds it.
 	[Fact]
 	public void OptionsSlidesInAndEscapeGoesBack()
 	{
