@@ -5,7 +5,7 @@ public class O_M_Relax : MonoBehaviour
 	
 	private void Start()
 	{
-		base.transform.localPosition = new Vector3(0f, 0f, 0f);
+		transform.localPosition = new Vector3(0f, 0f, 0f);
 		this.AllText();
 	}
 	
@@ -19,6 +19,6 @@ public class O_M_Relax : MonoBehaviour
 	
 	private void AllText()
 	{
-		Utilites.SetText("textClickAnywhere", base.gameObject, "textClickAnywhere", null);
+		Utilites.SetText("textClickAnywhere", gameObject, "textClickAnywhere", null);
 	}
 }

@@ -5,16 +5,16 @@ public class O_M_TimeIsUp : MonoBehaviour
 	
 	private void Start()
 	{
-		base.transform.localPosition = new Vector3(0f, 0f, 0f);
-		O_M_TimeIsUp.body = base.gameObject.transform.Find("M_TimeIsUp").gameObject;
-		O_M_TimeIsUp.body.animation["idle"].speed = 0.3f;
+		transform.localPosition = new Vector3(0f, 0f, 0f);
+		body = gameObject.transform.Find("M_TimeIsUp").gameObject;
+		body.animation["idle"].speed = 0.3f;
 	}
 	
 	private void Update()
 	{
-		if (!O_M_TimeIsUp.body.animation.isPlaying && !O_M_TimeIsUp.otherMenuInvite && O_Menu.menuLevel == 97)
+		if (!body.animation.isPlaying && !otherMenuInvite && O_Menu.menuLevel == 97)
 		{
-			O_M_TimeIsUp.otherMenuInvite = true;
+			otherMenuInvite = true;
 			O_M_TimeIsUpTable.U_M_TimeIsUpTable();
 			UMenu.MenuOb(null, O_Menu.M_TimeIsUpTable, "Down", 96);
 		}
@@ -23,9 +23,9 @@ public class O_M_TimeIsUp : MonoBehaviour
 	public static void U_M_TimeIsUp()
 	{
 		O_Audio.soundSource.PlayOneShot(O_Audio.TimeOut);
-		O_M_TimeIsUp.timeCr = Time.time;
-		O_M_TimeIsUp.body.animation.Play();
-		O_M_TimeIsUp.otherMenuInvite = false;
+		timeCr = Time.time;
+		body.animation.Play();
+		otherMenuInvite = false;
 	}
 	
 	public static GameObject body;

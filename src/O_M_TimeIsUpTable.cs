@@ -5,18 +5,18 @@ public class O_M_TimeIsUpTable : MonoBehaviour
 	
 	private void Start()
 	{
-		base.transform.localPosition = new Vector3(0f, 0f, 0f);
-		Utilites.SetAnimDiam(base.gameObject);
+		transform.localPosition = new Vector3(0f, 0f, 0f);
+		Utilites.SetAnimDiam(gameObject);
 		this.AllText();
-		this.bClose = UMenu.SetButton(base.gameObject, string.Empty, bCloseName);
+		this.bClose = UMenu.SetButton(gameObject, string.Empty, bCloseName);
 		for (int i = 1; i <= 3; i++)
 		{
-			O_M_TimeIsUpTable.princess[i] = base.gameObject.transform.Find(this.menuChildName + "Princ0" + i).gameObject;
+			princess[i] = gameObject.transform.Find(this.menuChildName + "Princ0" + i).gameObject;
 		}
-		O_M_TimeIsUpTable.artifactPivot1 = base.gameObject.transform.Find("artifactPivot1").gameObject;
-		O_M_TimeIsUpTable.artifactPivot2 = base.gameObject.transform.Find("artifactPivot1/artifactPivot2").gameObject;
+		artifactPivot1 = gameObject.transform.Find("artifactPivot1").gameObject;
+		artifactPivot2 = gameObject.transform.Find("artifactPivot1/artifactPivot2").gameObject;
 		this.coin = O_Level.C_FieldObject(0, 0, 3, 101);
-		this.coin.transform.parent = base.gameObject.transform;
+		this.coin.transform.parent = gameObject.transform;
 		this.coin.transform.localPosition = new Vector3(0f, 1.05f, 0f);
 		this.coin.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
 	}
@@ -71,9 +71,9 @@ public class O_M_TimeIsUpTable : MonoBehaviour
 		this.artScale = (1.1f - Mathf.Cos(Time.time * 1.8f) / 12f) * 0.74f;
 		this.coin.transform.localScale = new Vector3(this.artScale, this.artScale, this.artScale);
 		this.artYD = 1.1f - Mathf.Cos(Time.time * 1.8f) / 4f;
-		O_M_TimeIsUpTable.artifactPivot2.transform.localPosition = new Vector3(0f, this.artYD * 0.24f, 0f);
-		O_M_TimeIsUpTable.artifactPivot1.transform.Rotate(0f, 0f, 300f * Time.deltaTime);
-		O_M_TimeIsUpTable.artifactPivot1.transform.localScale = new Vector3(1f, 1f, 1f);
+		artifactPivot2.transform.localPosition = new Vector3(0f, this.artYD * 0.24f, 0f);
+		artifactPivot1.transform.Rotate(0f, 0f, 300f * Time.deltaTime);
+		artifactPivot1.transform.localScale = new Vector3(1f, 1f, 1f);
 	}
 	
 	public static void U_M_TimeIsUpTable()
@@ -98,21 +98,21 @@ public class O_M_TimeIsUpTable : MonoBehaviour
 		{
 			if (i == shown)
 			{
-				Utilites.HS_Diam(O_M_TimeIsUpTable.princess[i], true);
-				O_M_TimeIsUpTable.princess[i].renderer.material.color = new Color(1f, 1f, 1f, 1f);
+				Utilites.HS_Diam(princess[i], true);
+				princess[i].renderer.material.color = new Color(1f, 1f, 1f, 1f);
 			}
 			else
 			{
-				Utilites.HS_Diam(O_M_TimeIsUpTable.princess[i], false);
-				O_M_TimeIsUpTable.princess[i].renderer.material.color = new Color(1f, 1f, 1f, 0f);
+				Utilites.HS_Diam(princess[i], false);
+				princess[i].renderer.material.color = new Color(1f, 1f, 1f, 0f);
 			}
 		}
 	}
 	
 	private void AllText()
 	{
-		Utilites.SetText(bCloseName, base.gameObject, "buttonTryAgain", null);
-		Utilites.SetText("textTimeIsOver", base.gameObject, "textTimeIsOver", null);
+		Utilites.SetText(bCloseName, gameObject, "buttonTryAgain", null);
+		Utilites.SetText("textTimeIsOver", gameObject, "textTimeIsOver", null);
 	}
 	
 	public const string bCloseName = "bClose";

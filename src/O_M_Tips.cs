@@ -23,7 +23,7 @@ public class O_M_Tips : MonoBehaviour
 			break;
 		case 10:
 			this.scale = Utilites.CurveValue3(this.scale, this.scaleD, 1.6f * this.maxScale);
-			base.transform.localScale = new Vector3(this.scale, this.scale, this.scale);
+			transform.localScale = new Vector3(this.scale, this.scale, this.scale);
 			if (this.scale == this.maxScale)
 			{
 				this.levelBeh = 20;
@@ -41,7 +41,7 @@ public class O_M_Tips : MonoBehaviour
 			break;
 		case 99:
 			this.scale = Utilites.CurveValue3(this.scale, 0.01f, 3.9f);
-			base.transform.localScale = new Vector3(this.scale, this.scale, this.scale);
+			transform.localScale = new Vector3(this.scale, this.scale, this.scale);
 			if (this.scale == 0.01f)
 			{
 				this.levelBeh = 100;
@@ -59,7 +59,7 @@ public class O_M_Tips : MonoBehaviour
 			}
 			O_Gameplay.timeFreeze = false;
 			UnityEngine.Object.Destroy(this.mat1);
-			UnityEngine.Object.Destroy(base.gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 			break;
 		}
 	}
@@ -189,7 +189,7 @@ public class O_M_Tips : MonoBehaviour
 	{
 		O_Audio.SoundBonusSc();
 		this.removeTex = true;
-		this.textOb = base.gameObject.transform.Find("textOb").gameObject;
+		this.textOb = gameObject.transform.Find("textOb").gameObject;
 		this.chain = null;
 		this.bonus = null;
 		this.scale = 0f;
@@ -199,10 +199,10 @@ public class O_M_Tips : MonoBehaviour
 		float arrowY = 0f;
 		float arrowAngle = 90f;
 		bool showArrow = false;
-		this.arrowParent = base.gameObject.transform.Find("M_Tips/arrowParent").gameObject;
+		this.arrowParent = gameObject.transform.Find("M_Tips/arrowParent").gameObject;
 		this.arrowParent.renderer.enabled = false;
-		this.arrowChild = base.gameObject.transform.Find("M_Tips/arrowParent/arrowChild").gameObject;
-		this.plane = base.gameObject.transform.Find("M_Tips/plane").gameObject;
+		this.arrowChild = gameObject.transform.Find("M_Tips/arrowParent/arrowChild").gameObject;
+		this.plane = gameObject.transform.Find("M_Tips/plane").gameObject;
 		this.plane.transform.localPosition = new Vector3(2f, 0f, 0f);
 		this.mat1 = new Material(Shader.Find("Transparent/Diffuse"));
 		this.plane.renderer.material = this.mat1;
@@ -472,7 +472,7 @@ public class O_M_Tips : MonoBehaviour
 			this.LoadPlaneTexture("A63");
 			break;
 		}
-		base.transform.localPosition = new Vector3(this.globalX, this.globalY, 10f);
+		transform.localPosition = new Vector3(this.globalX, this.globalY, 10f);
 		if (showArrow)
 		{
 			this.arrowParent.transform.localEulerAngles = new Vector3(0f, 0f, arrowAngle);
@@ -486,11 +486,11 @@ public class O_M_Tips : MonoBehaviour
 	
 	private GameObject C_Bonus(int tip, float scale)
 	{
-		GameObject gameObject = O_Level.C_FieldObject(0, 0, 3, tip);
-		gameObject.transform.parent = base.gameObject.transform;
-		gameObject.transform.localPosition = new Vector3(2.39f, -0.05f, 0f);
-		gameObject.transform.localScale = new Vector3(scale, scale, scale);
-		return gameObject;
+		GameObject go = O_Level.C_FieldObject(0, 0, 3, tip);
+		go.transform.parent = gameObject.transform;
+		go.transform.localPosition = new Vector3(2.39f, -0.05f, 0f);
+		go.transform.localScale = new Vector3(scale, scale, scale);
+		return go;
 	}
 	
 	public int tip;
