@@ -666,11 +666,11 @@ public class O_M_Intro : MonoBehaviour
 	{
 		Application.targetFrameRate = 300;
 		string path = Application.streamingAssetsPath + "/Settings.xml";
-		Hashtable v1 = new Hashtable();
+		Hashtable settHash = new Hashtable();
 		
 		if (System.IO.File.Exists(path)) {
-			PListSerializer.LoadPlistFromFile(path, v1);
-			language = (string) v1["Language"];
+			PListSerializer.LoadPlistFromFile(path, settHash);
+			language = (string) settHash["Language"];
 		}
 		else
 			language = "EN";
@@ -680,14 +680,14 @@ public class O_M_Intro : MonoBehaviour
 		O_Menu.SetPlatform();
 		
 		path = PathUtils.GetPathConfig() + "/Config.plist";
-		Hashtable v2 = new Hashtable();
+		Hashtable configHash = new Hashtable();
 		
 		if (System.IO.File.Exists(path)) {
-			PListSerializer.LoadPlistFromFile(path, v2);
-			soundVolume = (float) v2["SoundVolume"];
-			musicVolume = (float) v2["MusicVolume"];
-			customCursor = (bool) v2["CustomCursor"];
-			language = (string) v2["Language"];
+			PListSerializer.LoadPlistFromFile(path, configHash);
+			soundVolume = (float) configHash["SoundVolume"];
+			musicVolume = (float) configHash["MusicVolume"];
+			customCursor = (bool) configHash["CustomCursor"];
+			language = (string) configHash["Language"];
 			O_Menu.language = language;
 		}
 		else {

@@ -271,23 +271,23 @@ public class O_M_Loading: MonoBehaviour
         // языка игры нет в файле конфигурации (он кроссплатформенный) 
         // этот язык вписывается в него по окончании загрузки)
         string pathToFile = Application.streamingAssetsPath + @"/Settings.xml";
-        Hashtable plistConfig = new Hashtable(); //Property list  - не путать с PlayerPrefs
+        Hashtable plistSettings = new Hashtable(); //Property list  - не путать с PlayerPrefs
         if (System.IO.File.Exists(pathToFile))
         {
-            PListSerializer.LoadPlistFromFile(pathToFile, plistConfig);
-            language = (string)plistConfig["Language"];
+            PListSerializer.LoadPlistFromFile(pathToFile, plistSettings);
+            language = (string)plistSettings["Language"];
         }
         else language = "EN";
 
         // Добавлен в UNITY отсюда: Mac
         string pathConfig = PathUtils.GetPathConfig();
         pathToFile =  pathConfig+ @"/Config.plist";
-        Hashtable plistConfig2 = new Hashtable();
+        Hashtable plistConfig = new Hashtable();
         if (System.IO.File.Exists(pathToFile))
         {
-            PListSerializer.LoadPlistFromFile(pathToFile, plistConfig2);
-            fullScreen = (bool)plistConfig2["FullScreen"];
-            string configLanguage = (string)plistConfig2["Language"];
+            PListSerializer.LoadPlistFromFile(pathToFile, plistConfig);
+            fullScreen = (bool)plistConfig["FullScreen"];
+            string configLanguage = (string)plistConfig["Language"];
             if (!string.IsNullOrEmpty(configLanguage))
                 language = configLanguage;
             O_Menu.language = language;
